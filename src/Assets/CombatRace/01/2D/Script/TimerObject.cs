@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class TimerObject : MonoBehaviour {
+
+	public float time;
+	public MenuController mc;
+
+	bool timeIsUp = false;
+
+	void Update()
+	{
+		if (mc == null || mc.eventFinished)
+			return;
+
+		time -= Time.deltaTime;
+		if (time < 0f)
+			time = 0f;
+
+		mc.currentTimerLabel.text = "" + Mathf.Floor(time / 60).ToString("00") + ":" + Mathf.Floor(time % 60).ToString("00") + ":" + Mathf.Floor(time * 100 % 100).ToString("00");
+
+		if (time <= 0f)
+		{
+			timeIsUp = true;
+			mc.eventFinished = true;
+			mc.timeisupParent.SetActive(true);
+			mc.FailedEvent();
+		}
+	}
+
+	void OnDisable()
+	{
+		if (timeIsUp && mc != null && mc.timeisupParent != null)
+			mc.timeisupParent.SetActive(false);
+	}
+}
