@@ -11,9 +11,9 @@ namespace Example
 		/// <summary>Car id, price, paid in diamonds, required level, torque, top speed, handling.</summary>
 		static readonly object[][] carList =
 		{
-			new object[] { "010", 0, false, 0, 300f, 180f, 0.6f },
-			new object[] { "020", 30000, false, 2, 420f, 230f, 0.7f },
-			new object[] { "030", 40, true, 4, 520f, 270f, 0.8f },
+			new object[] { "010", 0, false, 0, 2000f, 180f, 0.6f },
+			new object[] { "020", 30000, false, 2, 2600f, 230f, 0.7f },
+			new object[] { "030", 40, true, 4, 3200f, 270f, 0.8f },
 		};
 		static readonly string[] tireSizeIDs = { "010", "020", "030", "040", "050", "060", "070" };
 		static readonly string[] rimIDs = { "010", "020", "030" };
@@ -137,7 +137,7 @@ namespace Example
 			scp.stockDurability = 100f;
 			scp.stockTransmissionType = "RWD";
 			scp.stockGearDelay = 0.3f;
-			scp.stockAccelerationMenu = scp.stockTorque / 600f;
+			scp.stockAccelerationMenu = scp.stockTorque / 4000f;
 			scp.stockTopSpeedMenu = scp.stockTopSpeed / 300f;
 			scp.stockHandlingMenu = scp.stockHandling;
 			scp.stockBuildType = "Street";
@@ -173,7 +173,7 @@ namespace Example
 			keeper.insideCameraTransform = Node(root, "InsideCamera", new Vector3(-0.3f, 1.1f, 0)).transform;
 			keeper.insideCameraTransform.gameObject.AddComponent<ConfigurableJoint>();
 			keeper.shadowProjector = Node(root, "ShadowProjector", new Vector3(0, 2, 0));
-			Node(keeper.shadowProjector, "Projector", Vector3.zero).AddComponent<Projector>();
+			keeper.shadowProjector.AddComponent<Projector>();
 			keeper.wheelTransforms = Node(root, "WheelTransforms", Vector3.zero);
 			keeper.enginePitch = new float[21];
 

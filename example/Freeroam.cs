@@ -18,6 +18,7 @@ namespace Example
 			gpm.carStartPositionMain = new GameObject("carStartPositionMain");
 			gpm.eventsParent = new GameObject("eventsParent");
 			new GameObject("StreetLamp").tag = "no";
+			mc.renderedTextureObject = Root<UITexture>("renderedTextureObject").gameObject;
 
 			GameObject arrows = new GameObject("arrowsControllerParent");
 			mc.arrowsControllerParent = arrows;

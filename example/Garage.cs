@@ -26,6 +26,7 @@ namespace Example
 			mgm.myCamera = cam;
 			mgm.mainCamera = cam.AddComponent<Camera>();
 			cam.AddComponent<BlurOptimized>();
+			cam.AddComponent<UnityStandardAssets.CinematicEffects.AmbientOcclusion>();
 			mgm.todSky = Root<TOD_Sky>("todSky");
 			mgm.uiRootObject = new GameObject("UI Root");
 

@@ -96,7 +96,7 @@ namespace Example
 			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
 			if (type == typeof(Material)) return new Material(Shader.Find("Standard")) { name = name };
 			if (type == typeof(Texture) || type == typeof(Texture2D)) return new Texture2D { name = name };
-			if (type == typeof(RenderTexture)) return new RenderTexture { name = name };
+			if (type == typeof(RenderTexture)) return new RenderTexture(Screen.width, Screen.height, 24) { name = name };
 			if (type == typeof(AudioClip)) return new AudioClip { name = name };
 			if (type == typeof(PhysicMaterial)) return new PhysicMaterial { name = name };
 			if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type)) return null;

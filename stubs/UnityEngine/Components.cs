@@ -26,7 +26,11 @@ namespace UnityEngine
 
 	public class Texture : Object { }
 	public class Texture2D : Texture { }
-	public class RenderTexture : Texture { }
+	public class RenderTexture : Texture
+	{
+		public int width, height, depth;
+		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
+	}
 
 	public class Material : Object
 	{
@@ -113,6 +117,13 @@ namespace UnityEngine
 		public void AddRelativeForce(float x, float y, float z) { AddRelativeForce(new Vector3(x, y, z), ForceMode.Force); }
 		public void AddRelativeForce(Vector3 f, ForceMode mode) { AddForce(transform.TransformDirection(f), mode); }
 		public void AddTorque(Vector3 t) { angularVelocity += t / mass * Time.fixedDeltaTime; }
+		public void AddExplosionForce(float force, Vector3 position, float radius)
+		{
+			Vector3 away = transform.position - position;
+			if (away.magnitude <= radius) AddForce(away.normalized * force * (1f - away.magnitude / radius), ForceMode.Impulse);
+		}
+		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
+		public void MoveRotation(Quaternion r) { rotation = r; }
 	}
 
 	public class Collider : Component

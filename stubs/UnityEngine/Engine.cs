@@ -163,9 +163,9 @@ namespace UnityEngine
 			if (g != null)
 			{
 				foreach (Transform child in g.transform.children.ToList()) DestroyNow(child.gameObject);
-				foreach (Component c in g.components.ToList()) DestroyNow(c);
+				foreach (Component c in g.components.Where(c => !(c is Transform)).ToList()) DestroyNow(c);
 				if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
-				g.destroyed = true;
+				g.destroyed = g.transform.destroyed = true;
 				objects.Remove(g);
 				return;
 			}
@@ -379,21 +379,20 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.Advance(FrameTime);
+			foreach (MonoBehaviour mb in Running())
+				if (!mb.started && !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy) { mb.started = true; Message(mb, "Start", null, false); }
 			fixedAccumulator += Time.deltaTime;
 			float frameDelta = Time.deltaTime;
 			while (fixedAccumulator >= Time.fixedDeltaTime && Time.timeScale > 0)
 			{
 				fixedAccumulator -= Time.fixedDeltaTime;
 				Time.deltaTime = Time.fixedDeltaTime;
-				Each(Running(), "FixedUpdate");
+				Each(Running().Where(m => m.started).ToList(), "FixedUpdate");
 				if (PhysicsStep != null) PhysicsStep();
 			}
 			Time.deltaTime = frameDelta;
 
-			List<MonoBehaviour> running = Running();
-			foreach (MonoBehaviour mb in running)
-				if (!mb.started && !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy) { mb.started = true; Message(mb, "Start", null, false); }
-			Each(running.Where(m => m.started).ToList(), "Update");
+			Each(Running().Where(m => m.started).ToList(), "Update");
 
 			foreach (Invocation i in invocations.ToList())
 			{
