@@ -82,6 +82,8 @@ namespace Example
 			Prefab("MenuObjects/MarketParent", root =>
 			{
 				root.AddComponent<MarketParent>();
+				root.AddComponent<UIPanel>();
+				root.AddComponent<TweenAlpha>().enabled = false;
 				root.AddComponent<ShopManager>();
 				root.AddComponent<IAPManager>();
 				Node(root, "CloseMarketButton", Vector3.zero).AddComponent<CloseMarketButton>();
@@ -133,8 +135,8 @@ namespace Example
 			scp.stockBodySoftness = 0.97f;
 			scp.stockRimSoftness = 0.8f;
 			scp.stockRimMetallic = 0.5f;
-			scp.stockTireTime = 100f;
-			scp.stockDurability = 100f;
+			scp.stockTireTime = 30f;
+			scp.stockDurability = 20f;
 			scp.stockTransmissionType = "RWD";
 			scp.stockGearDelay = 0.3f;
 			scp.stockAccelerationMenu = scp.stockTorque / 4000f;

@@ -29,6 +29,8 @@ namespace Example
 			cam.AddComponent<UnityStandardAssets.CinematicEffects.AmbientOcclusion>();
 			mgm.todSky = Root<TOD_Sky>("todSky");
 			mgm.uiRootObject = new GameObject("UI Root");
+			mgm.renderedTextureObject = Child<UITexture>(mgm, "renderedTextureObject").gameObject;
+			mgm.installPartClips = new[] { new AudioClip { name = "installPartClip" } };
 
 			mgm.rightArrowCars = Button<CarShopArrowsButton>(mgm, "rightArrowCars", b => { b.mg = mgm; b.right = true; });
 			mgm.leftArrowCars = Button<CarShopArrowsButton>(mgm, "leftArrowCars", b => { b.mg = mgm; b.left = true; });
@@ -91,6 +93,10 @@ namespace Example
 				map.AddComponent<MapButton>();
 				map.AddComponent<UIWidget>();
 				FillPrefab(map);
+				MapKeeper k = map.GetComponent<MapKeeper>();
+				k.costLabel.transform.SetParent(k.lockedParent.transform, false);
+				k.bestScoreLabel.transform.SetParent(k.unlockedParent.transform, false);
+				k.totalDriftLabel.transform.SetParent(k.unlockedParent.transform, false);
 				return map;
 			});
 
@@ -101,6 +107,17 @@ namespace Example
 			mgm.rewardedVideoButtonObject = mgm.rewardedVideoButton.gameObject;
 
 			FillPlaceholders();
+			mgm.priceLabel.transform.SetParent(mgm.cashPriceParent.transform, false);
+			mgm.diamondPriceLabel.transform.SetParent(mgm.diamondPriceParent.transform, false);
+			mgm.cashPriceParent.transform.SetParent(mgm.carLockedParent.transform, false);
+			mgm.diamondPriceParent.transform.SetParent(mgm.carLockedParent.transform, false);
+			mgm.buyPriceLabel.transform.SetParent(mgm.cashPriceConfirmationParent.transform, false);
+			mgm.buyBankLabel.transform.SetParent(mgm.cashPriceConfirmationParent.transform, false);
+			mgm.diamondConfirmPriceLabel.transform.SetParent(mgm.diamondPriceConfirmationParent.transform, false);
+			mgm.diamondConfirmBankLabel.transform.SetParent(mgm.diamondPriceConfirmationParent.transform, false);
+			mgm.cashPriceConfirmationParent.transform.SetParent(mgm.buyConfirmationParent.transform, false);
+			mgm.diamondPriceConfirmationParent.transform.SetParent(mgm.buyConfirmationParent.transform, false);
+			mgm.nextFade.AddComponent<UISprite>();
 			foreach (string panel in garageClosedPanels)
 			{
 				GameObject g = (GameObject)typeof(MainGarageManager).GetField(panel).GetValue(mgm);

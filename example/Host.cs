@@ -25,9 +25,11 @@ namespace Example
 			Engine.Frame();
 		}
 
-		/// <summary>The scene object of that name: an active one first.</summary>
+		/// <summary>The scene object of that name: an active one first; `NAME#N` is the Nth object of that name.</summary>
 		public static GameObject Find(string name)
 		{
+			int hash = name.LastIndexOf('#');
+			if (hash > 0) return Engine.SceneObjects().Where(g => g.name == name.Substring(0, hash)).ElementAtOrDefault(int.Parse(name.Substring(hash + 1)) - 1);
 			List<GameObject> all = Engine.SceneObjects().Where(g => g.name == name).ToList();
 			return all.FirstOrDefault(g => g.activeInHierarchy) ?? all.FirstOrDefault();
 		}
