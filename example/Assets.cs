@@ -87,6 +87,14 @@ namespace Example
 				Node(root, "CloseMarketButton", Vector3.zero).AddComponent<CloseMarketButton>();
 				Node(root, "RemoveAdsButton", Vector3.zero).AddComponent<RemoveAdsButton>();
 				Node(root, "RestorePurchasesButton", Vector3.zero).AddComponent<RestorePurchasesButton>();
+				root.AddComponent<UIPanel>();
+				root.AddComponent<TweenAlpha>().enabled = false;
+				ShopManager shop = root.GetComponent<ShopManager>();
+				shop.requiredDiamond = 10;
+				shop.cashToBuy = 50000;
+				shop.cashLabel = Node(root, "marketCashLabel", Vector3.zero).AddComponent<UILabel>();
+				shop.diamondLabel = Node(root, "marketDiamondLabel", Vector3.zero).AddComponent<UILabel>();
+				shop.allButtons = new[] { root.transform.Find("CloseMarketButton").gameObject.AddComponent<UIButton>() };
 			});
 
 			Prefab("RCCCamera", root =>

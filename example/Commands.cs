@@ -22,6 +22,7 @@ namespace Example
 				case "show": Show(); return true;
 				case "prefs": foreach (var kv in PlayerPrefs.All()) Console.WriteLine(kv.Key + " = " + Convert.ToString(kv.Value, CultureInfo.InvariantCulture)); return true;
 				case "tilt": Input.acceleration = new Vector3(Number(arg), Input.acceleration.y, Input.acceleration.z); break;
+				case "deny": case "allow": AppAdvisory.Ads.AndroidPermissionsManager.userDenies = p[0] == "deny"; return true;
 				case "call": Call(arg, p.Length > 2 ? string.Join(" ", p.Skip(2)) : null); break;
 				case "tap": case "press": case "release": case "drag": case "slide": case "enter": case "exit":
 					GameObject target = Host.Find(arg);

@@ -96,9 +96,17 @@ namespace Example
 
 			mgm.exitGameConfirmation = new GameObject("exitGameConfirmation");
 			Button<QuitGameButton>(mgm.exitGameConfirmation.transform, "QuitGameButton", null);
+			mgm.exitGameConfirmation.AddComponent<UIPanel>();
+			mgm.exitGameConfirmation.AddComponent<TweenAlpha>().enabled = false;
 			mgm.rewardedVideoButton = Button<RewardedAdTimer>(mgm, "rewardedVideoButton", t => t.sprite = Child<UISprite>(t.transform, "fill"));
 			mgm.rewardedVideoButton.GetComponent<RewardedAdTimer>().button = mgm.rewardedVideoButton;
 			mgm.rewardedVideoButtonObject = mgm.rewardedVideoButton.gameObject;
+			mgm.renderedTextureObject = new GameObject("renderedTextureObject");
+			mgm.renderedTextureObject.AddComponent<UITexture>();
+			mgm.KMLabels = new[] { Child<UILabel>(mgm, "KMLabel") };
+			mgm.KMHLabels = new[] { Child<UILabel>(mgm, "KMHLabel") };
+			mgm.activeButtonColor = Color.green;
+			mgm.deactiveButtonColor = Color.white;
 
 			FillPlaceholders();
 			foreach (string panel in garageClosedPanels)

@@ -1,6 +1,7 @@
 // Stand-in for the ad SDKs: Unity Ads (`UnityEngine.Advertisements`) and AppAdvisory's ads
 // manager (`AppAdvisory.Ads.AdsManager`). Plain: an ad is always ready, "plays" at once (a line is
-// printed) and reports `Finished` through the callback the game passes.
+// printed) and reports `Finished` through the callback the game passes, on the next frame, after
+// Show has returned, as a played ad does.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -20,7 +21,7 @@ namespace UnityEngine.Advertisements
 		public static void Show(string placementId, ShowOptions options)
 		{
 			Debug.Log("Advertisement.Show: " + (string.IsNullOrEmpty(placementId) ? "video" : placementId));
-			if (options != null && options.resultCallback != null) options.resultCallback(ShowResult.Finished);
+			if (options != null && options.resultCallback != null) Engine.NextFrame(() => options.resultCallback(ShowResult.Finished));
 		}
 	}
 }

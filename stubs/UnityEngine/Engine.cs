@@ -30,6 +30,9 @@ namespace UnityEngine
 		public static event Action PhysicsStep;
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool QuitRequested;
+		static readonly List<Action> nextFrame = new List<Action>();
+		/// <summary>Runs the action at the start of the next frame: a plugin's answer that comes after its call has returned.</summary>
+		public static void NextFrame(Action action) { nextFrame.Add(action); }
 
 		class Invocation { public MonoBehaviour mb; public string method; public float at; public float repeat; }
 
@@ -85,6 +88,7 @@ namespace UnityEngine
 			resources.Clear(); Errors.Clear();
 			pendingScene = null; activeScene = ""; QuitRequested = false;
 			Time.Reset();
+			nextFrame.Clear();
 		}
 
 		// ---- objects ----
@@ -379,6 +383,11 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.Advance(FrameTime);
+			foreach (Action a in nextFrame.ToList())
+			{
+				nextFrame.Remove(a);
+				try { a(); } catch (Exception e) { Debug.LogException(e); }
+			}
 			foreach (MonoBehaviour mb in Running())
 				if (!mb.started && !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy) { mb.started = true; Message(mb, "Start", null, false); }
 			fixedAccumulator += Time.deltaTime;
