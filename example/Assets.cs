@@ -89,8 +89,6 @@ namespace Example
 				Node(root, "CloseMarketButton", Vector3.zero).AddComponent<CloseMarketButton>();
 				Node(root, "RemoveAdsButton", Vector3.zero).AddComponent<RemoveAdsButton>();
 				Node(root, "RestorePurchasesButton", Vector3.zero).AddComponent<RestorePurchasesButton>();
-				root.AddComponent<UIPanel>();
-				root.AddComponent<TweenAlpha>().enabled = false;
 				ShopManager shop = root.GetComponent<ShopManager>();
 				shop.requiredDiamond = 10;
 				shop.cashToBuy = 50000;

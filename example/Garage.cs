@@ -107,8 +107,6 @@ namespace Example
 			mgm.rewardedVideoButton = Button<RewardedAdTimer>(mgm, "rewardedVideoButton", t => t.sprite = Child<UISprite>(t.transform, "fill"));
 			mgm.rewardedVideoButton.GetComponent<RewardedAdTimer>().button = mgm.rewardedVideoButton;
 			mgm.rewardedVideoButtonObject = mgm.rewardedVideoButton.gameObject;
-			mgm.renderedTextureObject = new GameObject("renderedTextureObject");
-			mgm.renderedTextureObject.AddComponent<UITexture>();
 			mgm.KMLabels = new[] { Child<UILabel>(mgm, "KMLabel") };
 			mgm.KMHLabels = new[] { Child<UILabel>(mgm, "KMHLabel") };
 			mgm.activeButtonColor = Color.green;
