@@ -11,7 +11,7 @@ namespace Example
 		/// <summary>Car id, price, paid in diamonds, required level, torque, top speed, handling.</summary>
 		static readonly object[][] carList =
 		{
-			new object[] { "010", 0, false, 0, 2000f, 180f, 0.6f },
+			new object[] { "010", 0, false, 1, 2000f, 180f, 0.6f },
 			new object[] { "020", 30000, false, 2, 2600f, 230f, 0.7f },
 			new object[] { "030", 40, true, 4, 3200f, 270f, 0.8f },
 		};
@@ -71,8 +71,8 @@ namespace Example
 				Prefab("CarShadows/" + id, null);
 				BlankMaterial("BrakeLightMaterials/" + id);
 			}
-			foreach (string rim in rimIDs) Prefab("Wheels/Rims/" + rim, null);
-			foreach (string size in tireSizeIDs) Prefab("Wheels/Tires/Standard/" + size + "_Tire", null);
+			foreach (string rim in rimIDs) Prefab("Wheels/Rims/" + rim, root => root.AddComponent<PartProperties>().Set(p => { p.partNo = rim; p.price = 400 * int.Parse(rim) / 10; }));
+			foreach (string size in tireSizeIDs) Prefab("Wheels/Tires/Standard/" + size + "_Tire", root => root.AddComponent<PartProperties>().partNo = size);
 
 			Prefab("MapObjects/010", root => root.AddComponent<MapKeeper>().Set(k => { k.mapTitle = "CITY"; k.mapPrice = 0; k.mapSceneName = "Freeroam"; }));
 			Prefab("MapObjects/020", root => root.AddComponent<MapKeeper>().Set(k => { k.mapTitle = "DESERT"; k.mapPrice = 20000; k.mapSceneName = "Freeroam"; }));
@@ -82,6 +82,8 @@ namespace Example
 			Prefab("MenuObjects/MarketParent", root =>
 			{
 				root.AddComponent<MarketParent>();
+				root.AddComponent<UIPanel>();
+				root.AddComponent<TweenAlpha>().enabled = false;
 				root.AddComponent<ShopManager>();
 				root.AddComponent<IAPManager>();
 				Node(root, "CloseMarketButton", Vector3.zero).AddComponent<CloseMarketButton>();
@@ -174,6 +176,7 @@ namespace Example
 			keeper.insideCameraTransform.gameObject.AddComponent<ConfigurableJoint>();
 			keeper.shadowProjector = Node(root, "ShadowProjector", new Vector3(0, 2, 0));
 			keeper.shadowProjector.AddComponent<Projector>();
+			keeper.shadowProjector.GetComponent<Projector>().material = new Material(Shader.Find("Projector")) { name = "shadow" };
 			keeper.wheelTransforms = Node(root, "WheelTransforms", Vector3.zero);
 			keeper.enginePitch = new float[21];
 

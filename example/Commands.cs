@@ -78,6 +78,8 @@ namespace Example
 			Component target = type == null ? null : Engine.SceneObjects().Select(g => g.GetComponent(type)).Where(c => c != null)
 				.OrderBy(c => c.gameObject.activeInHierarchy ? 0 : 1).FirstOrDefault();
 			MethodInfo method = type == null ? null : type.GetMethod(parts[1], BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+			GameObject named = arg != null && method != null && method.GetParameters().Length == 0 ? Host.Find(arg) : null;
+			if (named != null && named.GetComponent(type) != null) target = named.GetComponent(type);
 			if (target == null || method == null) { Console.WriteLine("nothing to call: " + what); return; }
 			ParameterInfo[] ps = method.GetParameters();
 			object[] args = ps.Select(pi => arg == null ? (pi.HasDefaultValue ? pi.DefaultValue : null) : Convert.ChangeType(arg, pi.ParameterType, CultureInfo.InvariantCulture)).ToArray();

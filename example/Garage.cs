@@ -17,6 +17,7 @@ namespace Example
 			"upgradeEffectParent", "carLockedParent", "diamondPriceParent", "askForEnyingParent", "askForFollowingParent", "driveParent",
 			"restartSceneFirstFader", "fadeClose", "nextFade", "newCareerCreatedParent", "carsMenuParent", "unlockMapConfirmationParent",
 			"diamondPriceConfirmationParent", "mainMenuParent", "partsParent", "customizationButtonsParent",
+			"softnessSlider", "tintSlider",
 		};
 
 		static void BuildGarage()
@@ -29,11 +30,12 @@ namespace Example
 			cam.AddComponent<UnityStandardAssets.CinematicEffects.AmbientOcclusion>();
 			mgm.todSky = Root<TOD_Sky>("todSky");
 			mgm.uiRootObject = new GameObject("UI Root");
+			mgm.installPartClips = new[] { new AudioClip { name = "installPart" } };
 
 			mgm.rightArrowCars = Button<CarShopArrowsButton>(mgm, "rightArrowCars", b => { b.mg = mgm; b.right = true; });
 			mgm.leftArrowCars = Button<CarShopArrowsButton>(mgm, "leftArrowCars", b => { b.mg = mgm; b.left = true; });
-			mgm.selectorUpArrow = Button<PartSelector>(mgm, "selectorUpArrow", b => { b.mgm = mgm; b.arrayUp = true; });
-			mgm.selectorDownArrow = Button<PartSelector>(mgm, "selectorDownArrow", b => { b.mgm = mgm; b.arrayDown = true; });
+			mgm.selectorUpArrow = Button<PartSelector>(mgm, "selectorUpArrow", b => { b.mgm = mgm; b.arrayDown = true; });
+			mgm.selectorDownArrow = Button<PartSelector>(mgm, "selectorDownArrow", b => { b.mgm = mgm; b.arrayUp = true; });
 
 			GameObject pivot = new GameObject("cameraRotatePivot");
 			mgm.cameraRotatePivot = pivot;
@@ -45,6 +47,12 @@ namespace Example
 			mgm.tuningColorSetter = Child<TuningColorSetter>(mgm.colorSetterParent.transform, "tuningColorSetter");
 			Draggable draggable = Child<Draggable>(mgm.colorSetterParent.transform, "draggable");
 			Child<ColorPickerButton>(mgm.colorSetterParent.transform, "ColorPickerButton").Set(b => { b.mgm = mgm; b.draggable = draggable; });
+			Draggable hueThump = Child<Draggable>(mgm.colorSetterParent.transform, "hueThump");
+			hueThump.minPosition = new Vector2(150, -100);
+			hueThump.maxPosition = new Vector2(150, 100);
+			Child<ColorPickerButton>(mgm.colorSetterParent.transform, "HuePickerButton").Set(b => { b.mgm = mgm; b.draggable = hueThump; }).transform.localPosition = new Vector3(150, 0, 0);
+			mgm.tuningColorSetter.colorThump = draggable;
+			mgm.tuningColorSetter.hueThump = hueThump;
 
 			mgm.softnessSlider = Slider(mgm, "softnessSlider");
 			mgm.softnessSlider.AddComponent<ColorSoftnessSetter>().tcs = mgm.tuningColorSetter;
@@ -64,7 +72,7 @@ namespace Example
 				Child<MetallicButton>(mgm.metalSelectorParent.transform, "MetallicButton" + n).Set(b =>
 				{
 					b.mgm = mgm; b.tcs = mgm.tuningColorSetter; b.metallic = m; b.priceMultiplier = n;
-					b.metallicColor = new Color(0.75f, 0.75f, 0.8f) * (1 - m / 3);
+					b.metallicColor = new Color(0.75f * (1 - m / 3), 0.75f * (1 - m / 3), 0.8f * (1 - m / 3));
 				});
 			}
 
@@ -75,6 +83,11 @@ namespace Example
 			mgm.tuningStanceSetter.heightSlider = Slider(mgm.tuningStanceSetter, "heightSlider").GetComponent<UISlider>();
 			mgm.camberPercentage = mgm.tuningStanceSetter.camberSlider.gameObject.AddComponent<SliderPercentage>();
 			mgm.heightPercentage = mgm.tuningStanceSetter.heightSlider.gameObject.AddComponent<SliderPercentage>();
+
+			mgm.softnessPercentage.label = Child<UILabel>(mgm.softnessSlider.transform, "softnessPercentageLabel");
+			mgm.transparencyPercentage.label = Child<UILabel>(mgm.tintSlider.transform, "transparencyPercentageLabel");
+			mgm.camberPercentage.label = Child<UILabel>(mgm.camberPercentage.transform, "camberPercentageLabel");
+			mgm.heightPercentage.label = Child<UILabel>(mgm.heightPercentage.transform, "heightPercentageLabel");
 
 			mgm.audioVolumeSlider = Slider(mgm, "audioVolumeSlider").GetComponent<UISlider>();
 			mgm.cameraViewDistanceSlider = Slider(mgm, "cameraViewDistanceSlider").GetComponent<UISlider>();
