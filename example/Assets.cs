@@ -93,6 +93,10 @@ namespace Example
 			{
 				root.AddComponent<RCC_Camera>();
 				Node(root, "Camera", Vector3.zero).AddComponent<Camera>();
+				TweenPosition shake = Node(root, "Pivot", Vector3.zero).AddComponent<TweenPosition>();
+				shake.enabled = false;
+				root.transform.Find("Camera").gameObject.AddComponent<UnityStandardAssets.ImageEffects.BlurOptimized>();
+				root.GetComponent<RCC_Camera>().cameraShakeTween = shake;
 			});
 			Prefab("Misc/HeadLight", root => root.AddComponent<Light>());
 			Prefab("Misc/OffroadSound", root => root.AddComponent<AudioSource>());

@@ -33,7 +33,9 @@ namespace Example
 			mc.tiltControllerParent = new GameObject("tiltControllerParent");
 			Child<AccelerometerInputSetter>(mc.tiltControllerParent.transform, "AccelerometerInputSetter");
 
+			PlaceSceneEvents(gpm.eventsParent);
 			FillPlaceholders();
+			PlaceEventPanels(mc);
 		}
 	}
 }

@@ -9,7 +9,7 @@ public class TimerObject : MonoBehaviour {
 
 	void Update()
 	{
-		if (mc == null || mc.eventFinished)
+		if (mc == null || mc.eventFinished || timeIsUp)
 			return;
 
 		time -= Time.deltaTime;
