@@ -35,6 +35,9 @@ namespace Example
 			// Drift-X 0: 20 drift points in 40 s.
 			EventStarter("DriftExtreme", "0", new Vector3(200, 0, 0), p => { p.time = 40f; p.requiredPointsToComplete = 20; p.winCash = 1100; p.loseCash = 200; });
 			Course("Events/0/DriftExtremes/0_DriftExtreme", new Vector3(200, 0, 100), 1);
+			// Drift-X 1 (checkpoint mode): 20 drift points by the last of two checkpoints, no timer.
+			EventStarter("DriftExtreme", "1", new Vector3(250, 0, 0), p => { p.driftCheckpointMode = true; p.requiredPointsToComplete = 20; p.winCash = 1300; p.loseCash = 200; });
+			Course("Events/0/DriftExtremes/1_DriftExtreme", new Vector3(250, 0, 100), 2);
 
 			CheckpointPrefab("Events/CheckpointCollider");
 			CheckpointPrefab("Events/CheckpointColliderParkour");

@@ -174,5 +174,20 @@ namespace Tests
 			Assert.True(int.Parse(Label("driftExtremeCurrentPointsLabel")) >= 20);
 			Assert.Equal(1, PlayerPrefs.GetInt("DriftExtremeLevel0"));
 		}
+
+		[Fact]
+		public void DriftXInCheckpointModeFailsAtTheLastCheckpointWithoutThePoints()
+		{
+			PlayerPrefs.SetInt("Cash", 5000);
+			DriveToFreeroam();
+			StartChallenge("DriftExtreme1");
+			Checkpoints(1);
+			Assert.Equal("1", Label("driftCurrentCheckpointLabel"));
+			Checkpoints(1);
+			Do("wait 0.2");
+			Assert.True(Active("eventFailedParent"));
+			Assert.Equal(0, PlayerPrefs.GetInt("DriftExtremeLevel1"));
+			Assert.Equal(4800, PlayerPrefs.GetInt("Cash"));
+		}
 	}
 }
