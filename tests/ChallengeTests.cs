@@ -19,8 +19,9 @@ namespace Tests
 		}
 
 		[Fact]
-		public void P6_SpeedCameraPaysAtTheRequiredSpeedAndPlacesTheNextLevelTooSlowPaysNothing()
+		public void P6_SpeedCameraPaysAtTheRequiredSpeedPlacesTheNextLevelAndPromotesToTheLeagueReachedTooSlowPaysNothing()
 		{
+			PlayerPrefs.SetInt("Cup", 5);
 			DriveToFreeroam();
 			Assert.Equal("80 KPH", Label("eventPurposeLabel"));
 			Do("press GasButton", "wait 4", "enter SpeedCamera0");
@@ -35,6 +36,7 @@ namespace Tests
 			Assert.Equal("500", Label("speedCamCapturedCashLabel"));
 			Assert.Equal(500, PlayerPrefs.GetInt("Cash"));
 			Assert.Equal(1, PlayerPrefs.GetInt("SpeedCameraLevel0"));
+			Assert.Equal(1, PlayerPrefs.GetInt("CurrentEventLevel"));
 			Do("call MenuController.DisableCapturedSpeed", "wait 0.1");
 			Assert.Equal("120 KPH", Label("eventPurposeLabel"));
 			Assert.Equal(1f, Time.timeScale);

@@ -31,9 +31,9 @@ namespace Tests
 		}
 
 		[Fact]
-		public void BonusBetAndHeatFollowTheEventLevel()
+		public void BonusBetAndHeatFollowTheEventLevelOfTheLeagueReached()
 		{
-			PlayerPrefs.SetInt("CurrentEventLevel", 3);
+			PlayerPrefs.SetInt("Cup", 200);
 			Assert.Equal(400, TheManager.currentBonus());
 			Assert.Equal(500, TheManager.desiredCashBet());
 			Assert.Equal(0, TheManager.currentChallengeHeat(499));
