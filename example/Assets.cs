@@ -82,6 +82,8 @@ namespace Example
 			Prefab("MenuObjects/MarketParent", root =>
 			{
 				root.AddComponent<MarketParent>();
+				root.AddComponent<UIPanel>();
+				root.AddComponent<TweenAlpha>().enabled = false;
 				root.AddComponent<ShopManager>();
 				root.AddComponent<IAPManager>();
 				Node(root, "CloseMarketButton", Vector3.zero).AddComponent<CloseMarketButton>();
@@ -92,7 +94,8 @@ namespace Example
 			Prefab("RCCCamera", root =>
 			{
 				root.AddComponent<RCC_Camera>();
-				Node(root, "Camera", Vector3.zero).AddComponent<Camera>();
+				Node(root, "Camera", Vector3.zero).AddComponent<Camera>().gameObject.AddComponent<UnityStandardAssets.ImageEffects.BlurOptimized>();
+				root.GetComponent<RCC_Camera>().cameraShakeTween = root.AddComponent<TweenPosition>();
 			});
 			Prefab("Misc/HeadLight", root => root.AddComponent<Light>());
 			Prefab("Misc/OffroadSound", root => root.AddComponent<AudioSource>());

@@ -32,8 +32,10 @@ namespace Example
 			mc.steeringWheelController = Child<SteeringWheel>(mc.steeringControllerParent.transform, "SteeringWheel");
 			mc.tiltControllerParent = new GameObject("tiltControllerParent");
 			Child<AccelerometerInputSetter>(mc.tiltControllerParent.transform, "AccelerometerInputSetter");
+			BuildWorld(gpm, mc);
 
 			FillPlaceholders();
+			PanelsOfFreeroam(mc);
 		}
 	}
 }

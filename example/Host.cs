@@ -20,6 +20,7 @@ namespace Example
 			Engine.RegisterScene("MainGarage", BuildGarage);
 			Engine.RegisterScene("SceneLoader", BuildSceneLoader);
 			Engine.RegisterScene("Freeroam", BuildFreeroam);
+			Engine.RegisterScene("TuningShop", BuildTuningShop);
 			RegisterAssets();
 			Engine.LoadSceneNow("MainGarage");
 			Engine.Frame();

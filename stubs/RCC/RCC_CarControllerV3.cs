@@ -7,6 +7,8 @@
 // car's Rigidbody velocity when it has one, so what the game sets there (zero on a reset, forces)
 // counts; the controller itself moves the transform (the Rigidbody stand-in simulates nothing).
 // When the controller is disabled the car only rolls out.
+// A force that throws the car up lifts it off the level ground it stood on; gravity brings it back
+// down there, and its wheels touch the ground only while it is on it.
 using System.Collections;
 using UnityEngine;
 
@@ -61,6 +63,8 @@ public class RCC_CarControllerV3 : MonoBehaviour
 	const float steerSpeedLimit = 60f;         // km/h above which the turn rate stops growing
 
 	bool engineRunning = true;
+	bool airborne;
+	float groundHeight;
 	bool subscribed;
 	Vector3 ownVelocity;
 
@@ -128,6 +132,7 @@ public class RCC_CarControllerV3 : MonoBehaviour
 		float dt = Time.fixedDeltaTime;
 		// Signed speed along the car's forward, km/h (the tires take away sideways motion).
 		float v = Vector3.Dot(Velocity, transform.forward) * 3.6f;
+		float vy = Velocity.y;
 
 		if (enabled) v = Drive(v, dt);
 		else v = Slow(v, rollingDeceleration * dt);
@@ -135,6 +140,7 @@ public class RCC_CarControllerV3 : MonoBehaviour
 		v = Mathf.Clamp(v, -maxspeed, maxspeed);
 		speed = Mathf.Abs(v);
 		Velocity = transform.forward * (v / 3.6f);
+		Velocity += Vector3.up * Fly(vy, dt);
 		transform.position += Velocity * dt;
 	}
 
@@ -206,6 +212,24 @@ public class RCC_CarControllerV3 : MonoBehaviour
 			engineRPM = Mathf.Lerp(minEngineRPM, maxEngineRPM, currentSpeed / (direction == -1 ? GearTopSpeed(0) : GearTopSpeed(currentGear)));
 
 		return v;
+	}
+
+	// Height: up off the ground when something throws the car up, down by gravity, back on the ground at the height it left.
+	float Fly(float vy, float dt)
+	{
+		if (!airborne && vy > 0f) { airborne = true; groundHeight = transform.position.y; }
+		if (!airborne) return 0f;
+		Rigidbody rigid = GetComponent<Rigidbody>();
+		if (rigid == null || rigid.useGravity) vy -= 9.81f * dt;
+		if (transform.position.y + vy * dt <= groundHeight)
+		{
+			airborne = false;
+			vy = 0f;
+			transform.position = new Vector3(transform.position.x, groundHeight, transform.position.z);
+		}
+		foreach (RCC_WheelCollider wheel in new[] { FrontLeftWheelCollider, FrontRightWheelCollider, RearLeftWheelCollider, RearRightWheelCollider })
+			if (wheel != null && wheel.wheelCollider != null) wheel.wheelCollider.isGrounded = !airborne;
+		return vy;
 	}
 
 	static float Slow(float v, float amount)

@@ -120,7 +120,7 @@ namespace UnityEngine
 		public void AddExplosionForce(float force, Vector3 position, float radius)
 		{
 			Vector3 away = transform.position - position;
-			if (away.magnitude <= radius) AddForce(away.normalized * force * (1f - away.magnitude / radius), ForceMode.Impulse);
+			if (away.magnitude <= radius) AddForce(away.normalized * force * (1f - away.magnitude / radius), ForceMode.Force);
 		}
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 		public void MoveRotation(Quaternion r) { rotation = r; }

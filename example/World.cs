@@ -1,0 +1,85 @@
+// The free-roam world's pickups and triggers (what CarCollision reacts to, by tag), the shops'
+// scene, and the panels the scene's UI holds: labels under the panel that shows them, panels that
+// open on demand closed at the start. Objects are named for `enter NAME` / `tap NAME`.
+using UnityEngine;
+
+namespace Example
+{
+	public static partial class Host
+	{
+		/// <summary>Panels of MenuController that the free-roam scene opens on demand, with the labels and parts inside each.</summary>
+		static readonly string[][] freeroamPanels =
+		{
+			new[] { "pauseParent", "pauseDriveLabel", "pauseDriftLabel", "pauseJumpLabel", "pauseGeneralParent", "pauseSettingsParent", "removeAdsPauseButton", "removedAdsObjectPause" },
+			new[] { "scorePopupParent", "scoreLabel", "scoreTypeLabel", "driftMultiplierLabel" },
+			new[] { "generalCashParent", "generalCashPivot", "generalCashLabel" },
+			new[] { "diamondCollectParent", "diamondCollectPivot", "diamondVortex" },
+			new[] { "mapCollectedParent", "mapCollectedBackground" },
+			new[] { "lockedMapParent", "lockedMapTitle", "lockedMapInfo" },
+			new[] { "shopEnterParent", "shopEnterPivot", "shopEnterTitle", "shopEnterDescriptionLabel" },
+			new[] { "topBarParent", "cashLabel", "diamondLabel" },
+			new[] { "cashBonusParent", "bonusCashPivot", "bonusCashLabel" },
+			new[] { "smashPointParent", "smashPointLabel" },
+			new[] { "rewardAdSuccessParent" }, new[] { "nosLightEffectParent" }, new[] { "manualGearShiftingParent" }, new[] { "messageParent" },
+		};
+
+		static void PanelsOfFreeroam(MenuController mc)
+		{
+			foreach (string[] panel in freeroamPanels)
+			{
+				GameObject parent = (GameObject)typeof(MenuController).GetField(panel[0]).GetValue(mc);
+				for (int i = 1; i < panel.Length; i++)
+				{
+					object part = typeof(MenuController).GetField(panel[i]).GetValue(mc);
+					(part is Component ? ((Component)part).transform : ((GameObject)part).transform).SetParent(parent.transform, false);
+				}
+				parent.SetActive(false);
+			}
+			mc.pauseSettingsParent.SetActive(false);
+			mc.speedLabel.transform.SetParent(mc.gamePlayParent.transform, false);
+			mc.gearLabel.transform.SetParent(mc.gamePlayParent.transform, false);
+			mc.shopEnterButtonOpener.gameObject.AddComponent<UIButton>();
+			mc.shopEnterButtonOpener.transform.SetParent(mc.shopEnterPivot.transform, false);
+			mc.shopEnterButtonOpener.name = "SceneOpenerButton";
+			mc.removeAdsPauseButton.AddComponent<RemoveAdsButton>();
+			Button<RepairButton>(mc.gamePlayParent.transform, "RepairButton", null);
+		}
+
+		/// <summary>A trigger in the world: an object with that tag and a trigger collider.</summary>
+		static GameObject Trigger(GameObject world, string name, string tag, Vector3 at)
+		{
+			GameObject g = Node(world, name, at);
+			g.tag = tag;
+			g.AddComponent<BoxCollider>().isTrigger = true;
+			return g;
+		}
+
+		static void BuildWorld(GamePlayManager gpm, MenuController mc)
+		{
+			GameObject world = new GameObject("world");
+			Trigger(world, "Diamond01", "diamond", new Vector3(0, 1, 40)).AddComponent<DiamondProperties>().diamondID = "01";
+			Trigger(world, "CollectibleMap01", "item", new Vector3(5, 1, 60)).AddComponent<ItemProperties>().Set(p => { p.itemType = "CollectibleMap"; p.itemID = "01"; });
+			Trigger(world, "Barrier", "destructibleProp", new Vector3(-5, 0, 30)).AddComponent<DestructibleProp>().objectToInstantiate = Engine.Asset(() => new GameObject("BarrierPieces"));
+			Trigger(world, "AntiBox", "antibox", new Vector3(3, 0, 35));
+			Trigger(world, "SpeedBoost", "speedBoost", new Vector3(0, 0, 80));
+			Trigger(world, "Tnt", "tnt", new Vector3(0, -5, 0));
+			RestartCarPositions restart = Trigger(world, "RestartZone", "restartZone", new Vector3(0, -20, 100)).AddComponent<RestartCarPositions>();
+			restart.restartPositions = new[] { Node(world, "RestartPositionNear", new Vector3(0, 0, 50)).transform, Node(world, "RestartPositionFar", new Vector3(500, 0, 500)).transform };
+			GameObject detailArea = Trigger(world, "DetailArea", "detailArea", new Vector3(0, 0, 150));
+			Node(detailArea, "Details", Vector3.zero);
+			gpm.detailAreas = new[] { detailArea };
+			Trigger(world, "LockedMapPort", "lockedMap", new Vector3(-300, 0, 0)).AddComponent<LockedMapKeeper>().mapName = "PORT";
+			Trigger(world, "CityBorder", "interactiveTrigger", new Vector3(0, 0, 400)).AddComponent<InteractiveTrigger>().Set(t => { t.voidEnterName = "DisableCity"; t.voidExitName = "EnableCity"; });
+			Trigger(world, "RepairStation", "interactiveTrigger", new Vector3(50, 0, 0)).AddComponent<InteractiveTrigger>().Set(t => { t.voidEnterName = "RepairCar"; t.voidExitName = "DisableEffects"; });
+			Trigger(world, "CashBonusArea", "interactiveTrigger", new Vector3(80, 0, 0)).AddComponent<InteractiveTrigger>().Set(t => { t.voidEnterName = "CashBonusAreaEnter"; t.voidExitName = "CashBonusAreaExit"; });
+			Trigger(world, "TuningShop", "ShopTrigger", new Vector3(200, 0, 0)).AddComponent<ShopTriggerProperties>();
+			Trigger(world, "CarShop", "ShopTrigger", new Vector3(-200, 0, 0)).AddComponent<ShopTriggerProperties>();
+		}
+
+		static void BuildTuningShop()
+		{
+			Root<PerformanceManager>("PerformanceManager").carPosition = new GameObject("carPosition");
+			new GameObject("Main Camera").AddComponent<Camera>();
+		}
+	}
+}
