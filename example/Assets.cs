@@ -109,6 +109,8 @@ namespace Example
 			Prefab("Misc/OffroadParent", null);
 			Prefab("Misc/NavArrow", root => root.AddComponent<NavArrow>());
 			Prefab("Misc/SpeedBooster", root => root.AddComponent<SpeedBooster>());
+			Prefab("Misc/TuningShopIcon", root => root.AddComponent<EventIconRotator>());
+			Prefab("Events/Icons/TimeTrial", root => root.AddComponent<EventIconRotator>());
 			Prefab("Misc/TrafficSpawner", root => root.AddComponent<TSTrafficSpawner>());
 			Prefab("CashParents/0", BuildCashParent);
 			Prefab("TimerObject", root => root.AddComponent<TimerObject>());
@@ -187,6 +189,8 @@ namespace Example
 			flares.brakelights = Node(root, "BrakeLights", new Vector3(0, 0.8f, -2.2f));
 			flares.headlights = Node(root, "HeadLights", new Vector3(0, 0.8f, 2.2f));
 			Node(flares.headlights, "HeadLensFlare", Vector3.zero).AddComponent<LensFlare>();
+			flares.headlights.transform.GetChild(0).gameObject.AddComponent<FrontLens>();
+			Node(flares.brakelights, "BrakeLensFlare", Vector3.zero).AddComponent<LensFlare>().gameObject.AddComponent<RearLensFlare>();
 			flares.reverselights = Node(root, "ReverseLights", new Vector3(0, 0.8f, -2.2f));
 			flares.indicators = Node(root, "Indicators", Vector3.zero);
 			flares.backlights = Node(root, "BackLights", new Vector3(0, 0.8f, -2.2f));
