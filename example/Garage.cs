@@ -99,7 +99,6 @@ namespace Example
 			mgm.rewardedVideoButton = Button<RewardedAdTimer>(mgm, "rewardedVideoButton", t => t.sprite = Child<UISprite>(t.transform, "fill"));
 			mgm.rewardedVideoButton.GetComponent<RewardedAdTimer>().button = mgm.rewardedVideoButton;
 			mgm.rewardedVideoButtonObject = mgm.rewardedVideoButton.gameObject;
-			Button<BrakeButtonForLight>(mgm, "BrakeButtonForLight", null);
 
 			FillPlaceholders();
 			foreach (string panel in garageClosedPanels)

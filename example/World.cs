@@ -42,7 +42,9 @@ namespace Example
 			mc.shopEnterButtonOpener.transform.SetParent(mc.shopEnterPivot.transform, false);
 			mc.shopEnterButtonOpener.name = "SceneOpenerButton";
 			mc.removeAdsPauseButton.AddComponent<RemoveAdsButton>();
+			mc.doubleDriftSliderDecrease.Set(d => { d.slider = mc.doubleDriftSlider; d.time = 10f; });
 			Button<RepairButton>(mc.gamePlayParent.transform, "RepairButton", null);
+			Button<BrakeButtonForLight>(mc.gamePlayParent.transform, "BrakeButtonForLight", null);
 		}
 
 		/// <summary>A trigger in the world: an object with that tag and a trigger collider.</summary>
@@ -114,6 +116,9 @@ namespace Example
 			Button<QuestionMarkButton>(help.transform, "QuestionMarkButton", q => { q.explanation = "Higher sensitivity turns the wheels faster."; q.questionParent = question; q.questionLabel = Child<UILabel>(question.transform, "questionLabel"); });
 			Button<DisableObjectButton>(question.transform, "CloseQuestionButton", d => d.objectToDisable = question);
 			question.SetActive(false);
+			GameObject fade = new GameObject("startFade");
+			fade.AddComponent<UIWidget>();
+			fade.AddComponent<StartAlphaFaderUpdate>().duration = 2f;
 			GameObject fpsObject = new GameObject("fps");
 			fpsObject.AddComponent<fps>().label = fpsObject.AddComponent<UILabel>();
 		}

@@ -146,17 +146,21 @@ namespace Tests
 		{
 			DriveToFreeroam();
 			Vector3 platform = Host.Find("Platform").transform.position;
+			Assert.InRange(Host.Find("startFade").GetComponent<UIWidget>().alpha, 0.01f, 0.99f);
 			Do("tap ChallengeMapInfoButton", "tap TuningShopMapButton", "tap QuestionMarkButton", "wait 1");
 			Assert.Equal("TIME TRIAL", Label("mapChallengeNameLabel"));
 			Assert.Equal("1,500", Label("mapChallengeBetLabel"));
 			Assert.True(Active("tuningShopMapInfo") && Active("questionParent"));
-			Do("tap CloseQuestionButton");
+			Do("tap CloseQuestionButton", "press BrakeButtonForLight");
+			Assert.True(TheManager.brakeLensFlares.activeSelf);
 			Assert.False(Active("questionParent"));
 			Assert.NotEqual(platform, Host.Find("Platform").transform.position);
 			Assert.NotEqual(0f, Host.Find("Hammer").transform.eulerAngles.z);
 			Assert.False(Active("FarPropsDetails"));
 			Assert.True(Active("LampPost(Clone)") && Active("TuningShopIcon(Clone)") && Active("TimeTrial(Clone)"));
 			Assert.Contains("fps", Label("fps"));
+			Assert.Null(Host.Find("startFade"));
+			Assert.InRange(TheManager.menuController.doubleDriftSlider.value, 0.5f, 0.99f);
 
 			Do("enter Diamond01", "enter CollectibleMap01", "enter CarShop", "tap SceneOpenerButton", "wait 1");
 			Assert.Contains(Engine.Errors, e => e.Contains("'CarShop'") && e.Contains("build"));
