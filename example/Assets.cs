@@ -94,8 +94,10 @@ namespace Example
 			Prefab("RCCCamera", root =>
 			{
 				root.AddComponent<RCC_Camera>();
-				Node(root, "Camera", Vector3.zero).AddComponent<Camera>().gameObject.AddComponent<UnityStandardAssets.ImageEffects.BlurOptimized>();
+				Node(root, "Camera", Vector3.zero).AddComponent<Camera>();
+				root.transform.GetChild(0).gameObject.AddComponent<UnityStandardAssets.ImageEffects.BlurOptimized>();
 				root.GetComponent<RCC_Camera>().cameraShakeTween = root.AddComponent<TweenPosition>();
+				root.GetComponent<TweenPosition>().enabled = false;
 			});
 			Prefab("Misc/HeadLight", root => root.AddComponent<Light>());
 			Prefab("Misc/OffroadSound", root => root.AddComponent<AudioSource>());
