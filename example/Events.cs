@@ -77,9 +77,10 @@ namespace Example
 			new[] { "leaveEventButton" },
 		};
 
-		static void PlaceEventPanels(MenuController mc)
+		/// <summary>Puts each panel's parts (MenuController fields) under it and closes the panel.</summary>
+		static void NestPanels(MenuController mc, string[][] panels)
 		{
-			foreach (string[] panel in eventPanels)
+			foreach (string[] panel in panels)
 			{
 				GameObject parent = (GameObject)typeof(MenuController).GetField(panel[0]).GetValue(mc);
 				for (int i = 1; i < panel.Length; i++)
@@ -90,6 +91,11 @@ namespace Example
 				}
 				parent.SetActive(false);
 			}
+		}
+
+		static void PlaceEventPanels(MenuController mc)
+		{
+			NestPanels(mc, eventPanels);
 			mc.loseBackground.AddComponent<UISprite>();
 			mc.eventFinishedContinueButton.AddComponent<UIButton>();
 			// The scene leaves the checkpoint empty: the game instantiates it for each event.

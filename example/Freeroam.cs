@@ -32,10 +32,12 @@ namespace Example
 			mc.steeringWheelController = Child<SteeringWheel>(mc.steeringControllerParent.transform, "SteeringWheel");
 			mc.tiltControllerParent = new GameObject("tiltControllerParent");
 			Child<AccelerometerInputSetter>(mc.tiltControllerParent.transform, "AccelerometerInputSetter");
+			BuildWorld(gpm, mc);
 
 			PlaceSceneEvents(gpm.eventsParent);
 			FillPlaceholders();
 			PlaceEventPanels(mc);
+			PanelsOfFreeroam(mc);
 		}
 	}
 }
