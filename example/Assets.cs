@@ -208,6 +208,8 @@ namespace Example
 			root.AddComponent<CarCollision>();
 			root.AddComponent<RCC_CameraConfig>();
 			root.AddComponent<MeshShadowEditor>().callManually = true;
+			root.AddComponent<ExhaustParticleSpawner>().exhaustParticle = Node(root, "ExhaustParticle", new Vector3(0.5f, 0.3f, -2.2f));
+			root.transform.Find("ExhaustParticle").gameObject.AddComponent<ParticleSystem>();
 		}
 
 		static RCC_WheelCollider Wheel(GameObject car, string name, Vector3 at)

@@ -161,6 +161,8 @@ namespace Tests
 			Assert.Contains("fps", Label("fps"));
 			Assert.Null(Host.Find("startFade"));
 			Assert.InRange(TheManager.menuController.doubleDriftSlider.value, 0.5f, 0.99f);
+			Do("call ExhaustParticleSpawner.SpawnParticle");
+			Assert.NotNull(TheManager.rcc_controller.chassis.transform.Find("ExhaustParticle(Clone)"));
 
 			Do("enter Diamond01", "enter CollectibleMap01", "enter CarShop", "tap SceneOpenerButton", "wait 1");
 			Assert.Contains(Engine.Errors, e => e.Contains("'CarShop'") && e.Contains("build"));
