@@ -94,6 +94,8 @@ namespace Tests
 			Assert.Equal("001", PlayerPrefs.GetString("010CurrentVinylName"));
 			Near(new Color(1, 0, 0), PlayerPrefsX.GetColor("010CurrentVinylColor"));
 			Assert.Equal(5000 - 700, PlayerPrefs.GetInt("Cash"));
+			Do("call MainGarageManager.OpenCamouflageVinyls");
+			Assert.False(Host.Find("selectorDownArrow").GetComponent<UIButton>().isEnabled);
 		}
 
 		[Fact]
