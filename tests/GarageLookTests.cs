@@ -59,7 +59,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void CaliperMetalAndWindowTintArePaidAndSaved()
+		public void CaliperAndRimMetalAndWindowTintArePaidAndSaved()
 		{
 			PlayerPrefs.SetInt("Cash", 5000);
 			Do("call MainGarageManager.OpenVisual", "call MainGarageManager.OpenMetal", "call MainGarageManager.OpenCaliperMetal", "tap MetallicButton2");
@@ -68,6 +68,8 @@ namespace Tests
 			Do(Ask, "call MainGarageManager.ConfirmYes", "call MainGarageManager.BackButton");
 			Assert.Equal(0.6f, PlayerPrefs.GetFloat("010CurrentCaliperMetallic"), 3);
 			Near(new Color(0.6f, 0.6f, 0.64f), PlayerPrefsX.GetColor("010CurrentCaliperColor"));
+			Do("call MainGarageManager.OpenRimMetal", "tap MetallicButton1", Ask, "call MainGarageManager.ConfirmYes", "call MainGarageManager.BackButton");
+			Assert.Equal(0.8f, PlayerPrefs.GetFloat("010CurrentRimSoftness"), 3);
 
 			Do("call MainGarageManager.OpenWindowTint", "slide tintSlider 0.55", "call WindowTransparencySetter.UpdateTransparencyValue",
 				"call SliderPercentage.UpdateLabel tintSlider");
@@ -75,7 +77,7 @@ namespace Tests
 			Assert.Equal(0.5f, TheManager.windowMat.color.a, 3);
 			Do(Ask, "call MainGarageManager.BuyCustomizationYes");
 			Assert.Equal(0.5f, PlayerPrefsX.GetColor("010CurrentWindowColor").a, 3);
-			Assert.Equal(5000 - 8 - 200, PlayerPrefs.GetInt("Cash"));
+			Assert.Equal(5000 - 8 - 15 - 200, PlayerPrefs.GetInt("Cash"));
 		}
 
 		[Fact]
