@@ -49,6 +49,15 @@ namespace Example
 			return g;
 		}
 
+		/// <summary>A trigger: an object with that tag and a trigger collider.</summary>
+		static GameObject Trigger(GameObject world, string name, string tag, Vector3 at)
+		{
+			GameObject g = Node(world, name, at);
+			g.tag = tag;
+			g.AddComponent<BoxCollider>().isTrigger = true;
+			return g;
+		}
+
 		static void RegisterAssets()
 		{
 			foreach (string m in new[] { "carpaint_main", "carpaint_hood", "carpaint_roof", "carpaint_spoiler", "caliper", "carpaint_windows",
@@ -84,26 +93,27 @@ namespace Example
 				root.AddComponent<MarketParent>();
 				root.AddComponent<UIPanel>();
 				root.AddComponent<TweenAlpha>().enabled = false;
-				root.AddComponent<ShopManager>();
+				ShopManager shop = root.AddComponent<ShopManager>();
 				root.AddComponent<IAPManager>();
-				Node(root, "CloseMarketButton", Vector3.zero).AddComponent<CloseMarketButton>();
+				GameObject close = Node(root, "CloseMarketButton", Vector3.zero);
+				close.AddComponent<CloseMarketButton>();
 				Node(root, "RemoveAdsButton", Vector3.zero).AddComponent<RemoveAdsButton>();
 				Node(root, "RestorePurchasesButton", Vector3.zero).AddComponent<RestorePurchasesButton>();
-				ShopManager shop = root.GetComponent<ShopManager>();
 				shop.requiredDiamond = 10;
 				shop.cashToBuy = 50000;
 				shop.cashLabel = Node(root, "marketCashLabel", Vector3.zero).AddComponent<UILabel>();
 				shop.diamondLabel = Node(root, "marketDiamondLabel", Vector3.zero).AddComponent<UILabel>();
-				shop.allButtons = new[] { root.transform.Find("CloseMarketButton").gameObject.AddComponent<UIButton>() };
+				shop.allButtons = new[] { close.AddComponent<UIButton>() };
 			});
 
 			Prefab("RCCCamera", root =>
 			{
 				root.AddComponent<RCC_Camera>();
-				Node(root, "Camera", Vector3.zero).AddComponent<Camera>();
+				GameObject camera = Node(root, "Camera", Vector3.zero);
+				camera.AddComponent<Camera>();
+				camera.AddComponent<UnityStandardAssets.ImageEffects.BlurOptimized>();
 				TweenPosition shake = Node(root, "Pivot", Vector3.zero).AddComponent<TweenPosition>();
 				shake.enabled = false;
-				root.transform.Find("Camera").gameObject.AddComponent<UnityStandardAssets.ImageEffects.BlurOptimized>();
 				root.GetComponent<RCC_Camera>().cameraShakeTween = shake;
 			});
 			Prefab("Misc/HeadLight", root => root.AddComponent<Light>());
@@ -187,8 +197,7 @@ namespace Example
 			keeper.insideCameraTransform = Node(root, "InsideCamera", new Vector3(-0.3f, 1.1f, 0)).transform;
 			keeper.insideCameraTransform.gameObject.AddComponent<ConfigurableJoint>();
 			keeper.shadowProjector = Node(root, "ShadowProjector", new Vector3(0, 2, 0));
-			keeper.shadowProjector.AddComponent<Projector>();
-			keeper.shadowProjector.GetComponent<Projector>().material = new Material(Shader.Find("Projector")) { name = "shadow" };
+			keeper.shadowProjector.AddComponent<Projector>().material = new Material(Shader.Find("Projector")) { name = "shadow" };
 			keeper.wheelTransforms = Node(root, "WheelTransforms", Vector3.zero);
 			keeper.enginePitch = new float[21];
 
@@ -198,8 +207,7 @@ namespace Example
 			LensFlaresArray flares = root.AddComponent<LensFlaresArray>();
 			flares.brakelights = Node(root, "BrakeLights", new Vector3(0, 0.8f, -2.2f));
 			flares.headlights = Node(root, "HeadLights", new Vector3(0, 0.8f, 2.2f));
-			Node(flares.headlights, "HeadLensFlare", Vector3.zero).AddComponent<LensFlare>();
-			flares.headlights.transform.GetChild(0).gameObject.AddComponent<FrontLens>();
+			Node(flares.headlights, "HeadLensFlare", Vector3.zero).AddComponent<LensFlare>().gameObject.AddComponent<FrontLens>();
 			Node(flares.brakelights, "BrakeLensFlare", Vector3.zero).AddComponent<LensFlare>().gameObject.AddComponent<RearLensFlare>();
 			flares.reverselights = Node(root, "ReverseLights", new Vector3(0, 0.8f, -2.2f));
 			flares.indicators = Node(root, "Indicators", Vector3.zero);
@@ -208,8 +216,9 @@ namespace Example
 			root.AddComponent<CarCollision>();
 			root.AddComponent<RCC_CameraConfig>();
 			root.AddComponent<MeshShadowEditor>().callManually = true;
-			root.AddComponent<ExhaustParticleSpawner>().exhaustParticle = Node(root, "ExhaustParticle", new Vector3(0.5f, 0.3f, -2.2f));
-			root.transform.Find("ExhaustParticle").gameObject.AddComponent<ParticleSystem>();
+			GameObject exhaust = Node(root, "ExhaustParticle", new Vector3(0.5f, 0.3f, -2.2f));
+			exhaust.AddComponent<ParticleSystem>();
+			root.AddComponent<ExhaustParticleSpawner>().exhaustParticle = exhaust;
 		}
 
 		static RCC_WheelCollider Wheel(GameObject car, string name, Vector3 at)
@@ -240,12 +249,7 @@ namespace Example
 
 		static void BuildCashParent(GameObject root)
 		{
-			for (int i = 0; i < 3; i++)
-			{
-				GameObject cash = Node(root, "Cash" + i, new Vector3(10 * (i + 1), 0, 20));
-				cash.tag = "cash";
-				cash.AddComponent<BoxCollider>().isTrigger = true;
-			}
+			for (int i = 0; i < 3; i++) Trigger(root, "Cash" + i, "cash", new Vector3(10 * (i + 1), 0, 20));
 		}
 
 		static T Set<T>(this T c, Action<T> set) { set(c); return c; }

@@ -28,8 +28,8 @@ namespace Example
 			EventStarter("StreetShow", "0", new Vector3(150, 0, 0), p => { p.time = 40f; p.requiredPointsToComplete = 600; p.winCash = 900; p.loseCash = 150; });
 			Course("Events/0/StreetShows/0_StreetShow", new Vector3(150, 0, 100), 1, course =>
 			{
-				for (int i = 0; i < 3; i++) Box(course, "PointBox" + i, "pointbox", new Vector3(150, 0, 100 + 20 * (i + 1)));
-				Box(course, "AntiBox0", "antibox", new Vector3(155, 0, 120));
+				for (int i = 0; i < 3; i++) Trigger(course, "PointBox" + i, "pointbox", new Vector3(150, 0, 100 + 20 * (i + 1)));
+				Trigger(course, "AntiBox0", "antibox", new Vector3(155, 0, 120));
 			});
 
 			// Drift-X 0: 20 drift points in 40 s.
@@ -111,9 +111,7 @@ namespace Example
 		{
 			Prefab("Events/EventStarters/" + level + "/SpeedCamera/" + no, root =>
 			{
-				GameObject camera = Node(root, "SpeedCamera" + no, at);
-				camera.tag = "speedCamera";
-				camera.AddComponent<BoxCollider>().isTrigger = true;
+				GameObject camera = Trigger(root, "SpeedCamera" + no, "speedCamera", at);
 				EventProperties p = camera.AddComponent<EventProperties>();
 				p.eventType = "SpeedCamera";
 				p.eventName = "SpeedCamera";
@@ -132,10 +130,7 @@ namespace Example
 		{
 			Prefab("Events/EventStarters/0/" + type + "/" + no, root =>
 			{
-				GameObject trigger = Node(root, type + no, at);
-				trigger.tag = "event";
-				trigger.AddComponent<BoxCollider>().isTrigger = true;
-				EventProperties p = trigger.AddComponent<EventProperties>();
+				EventProperties p = Trigger(root, type + no, "event", at).AddComponent<EventProperties>();
 				p.eventType = type;
 				p.eventName = type;
 				p.eventNo = no;
@@ -158,22 +153,13 @@ namespace Example
 			});
 		}
 
-		static void Box(GameObject course, string name, string tag, Vector3 at)
-		{
-			GameObject box = Node(course, name, at);
-			box.tag = tag;
-			box.AddComponent<BoxCollider>().isTrigger = true;
-		}
-
 		/// <summary>The checkpoint the game moves along the course: its trigger (tag "checkpoint") named Checkpoint.</summary>
 		static void CheckpointPrefab(string path)
 		{
 			Prefab(path, root =>
 			{
 				root.AddComponent<CheckpointRotator>();
-				GameObject trigger = Node(root, "Checkpoint", Vector3.zero);
-				trigger.tag = "checkpoint";
-				trigger.AddComponent<BoxCollider>().isTrigger = true;
+				Trigger(root, "Checkpoint", "checkpoint", Vector3.zero);
 			});
 		}
 	}

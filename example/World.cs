@@ -36,15 +36,6 @@ namespace Example
 			Button<BrakeButtonForLight>(mc.gamePlayParent.transform, "BrakeButtonForLight", null);
 		}
 
-		/// <summary>A trigger in the world: an object with that tag and a trigger collider.</summary>
-		static GameObject Trigger(GameObject world, string name, string tag, Vector3 at)
-		{
-			GameObject g = Node(world, name, at);
-			g.tag = tag;
-			g.AddComponent<BoxCollider>().isTrigger = true;
-			return g;
-		}
-
 		static void BuildWorld(GamePlayManager gpm, MenuController mc)
 		{
 			GameObject world = new GameObject("world");
