@@ -217,19 +217,25 @@ public class RCC_CarControllerV3 : MonoBehaviour
 	// Height: up off the ground when something throws the car up, down by gravity, back on the ground at the height it left.
 	float Fly(float vy, float dt)
 	{
-		if (!airborne && vy > 0f) { airborne = true; groundHeight = transform.position.y; }
+		if (!airborne && vy > 0f) { groundHeight = transform.position.y; SetAirborne(true); }
 		if (!airborne) return 0f;
 		Rigidbody rigid = GetComponent<Rigidbody>();
 		if (rigid == null || rigid.useGravity) vy -= 9.81f * dt;
 		if (transform.position.y + vy * dt <= groundHeight)
 		{
-			airborne = false;
+			SetAirborne(false);
 			vy = 0f;
 			transform.position = new Vector3(transform.position.x, groundHeight, transform.position.z);
 		}
-		foreach (RCC_WheelCollider wheel in new[] { FrontLeftWheelCollider, FrontRightWheelCollider, RearLeftWheelCollider, RearRightWheelCollider })
-			if (wheel != null && wheel.wheelCollider != null) wheel.wheelCollider.isGrounded = !airborne;
 		return vy;
+	}
+
+	// The wheels touch the ground only while the car is on it.
+	void SetAirborne(bool value)
+	{
+		airborne = value;
+		foreach (RCC_WheelCollider wheel in new[] { FrontLeftWheelCollider, FrontRightWheelCollider, RearLeftWheelCollider, RearRightWheelCollider })
+			if (wheel != null && wheel.wheelCollider != null) wheel.wheelCollider.isGrounded = !value;
 	}
 
 	static float Slow(float v, float amount)

@@ -371,10 +371,11 @@ namespace UnityEngine
 		{
 			return SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(m => m.enabled && m.awoken && !m.destroyed).ToList();
 		}
-		static void Each(List<MonoBehaviour> list, string message)
+		/// <summary>Sends the message to every running behaviour that has started.</summary>
+		static void Each(string message)
 		{
-			foreach (MonoBehaviour mb in list)
-				if (!mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy) Message(mb, message, null, false);
+			foreach (MonoBehaviour mb in Running())
+				if (mb.started && !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy) Message(mb, message, null, false);
 		}
 
 		static float fixedAccumulator;
@@ -396,12 +397,12 @@ namespace UnityEngine
 			{
 				fixedAccumulator -= Time.fixedDeltaTime;
 				Time.deltaTime = Time.fixedDeltaTime;
-				Each(Running().Where(m => m.started).ToList(), "FixedUpdate");
+				Each("FixedUpdate");
 				if (PhysicsStep != null) PhysicsStep();
 			}
 			Time.deltaTime = frameDelta;
 
-			Each(Running().Where(m => m.started).ToList(), "Update");
+			Each("Update");
 
 			foreach (Invocation i in invocations.ToList())
 			{
@@ -418,7 +419,7 @@ namespace UnityEngine
 			}
 			coroutines.RemoveAll(c => c.done);
 
-			Each(Running().Where(m => m.started).ToList(), "LateUpdate");
+			Each("LateUpdate");
 
 			foreach (KeyValuePair<Object, float> d in destroys.ToList())
 				if (d.Value <= Time.time) { destroys.Remove(d); DestroyNow(d.Key); }
