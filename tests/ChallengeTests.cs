@@ -53,7 +53,7 @@ namespace Tests
 			Assert.Equal("1,000", Label("acceptWinCashLabel"));
 			Do("call MenuController.ActivateAcceptBetParent");
 			Assert.Equal("200", Label("acceptLoseCashLabel"));
-			Assert.True(Host.Find("acceptButton").GetComponent<UIButton>().isEnabled);
+			Assert.True(Enabled("acceptButton"));
 
 			Do("call MenuController.StartEvent", "wait 2");
 			Assert.Equal(4800, PlayerPrefs.GetInt("Cash"));
@@ -123,7 +123,7 @@ namespace Tests
 			PlayerPrefs.SetInt("Cash", 100);
 			DriveToFreeroam();
 			Do("enter TimeTrial0", "call MenuController.ActivateAcceptBetParent");
-			Assert.False(Host.Find("acceptButton").GetComponent<UIButton>().isEnabled);
+			Assert.False(Enabled("acceptButton"));
 			Assert.Equal(0f, Time.timeScale);
 			Do("call MenuController.DisableAcceptBetParent");
 			Assert.False(Active("eventTriggerParent"));

@@ -7,8 +7,6 @@ namespace Tests
 	/// <summary>The garage's cars, upgrades and maps (G2, G3, G4, G5, G10).</summary>
 	public class GarageCarsTests : Play
 	{
-		static bool Enabled(string name) { return Host.Find(name).GetComponent<UIButton>().isEnabled; }
-
 		static float BarScale(string name) { return Host.Find(name).transform.localScale.x; }
 
 		/// <summary>Buys car 020 (30,000 cash, level 2) from the first start; it becomes the current car.</summary>

@@ -85,10 +85,10 @@ namespace Tests
 		{
 			PlayerPrefs.SetInt("Cash", 5000);
 			Do("call MainGarageManager.OpenVisual", "call MainGarageManager.OpenVinyls", "call MainGarageManager.OpenCamouflageVinyls");
-			Assert.False(Host.Find("selectorUpArrow").GetComponent<UIButton>().isEnabled);
+			Assert.False(Enabled("selectorUpArrow"));
 			Do("tap selectorDownArrow");
 			Assert.Equal("001", TheManager.carMainMaterial.GetTexture("_OverlayMainTex").name);
-			Assert.False(Host.Find("selectorDownArrow").GetComponent<UIButton>().isEnabled);
+			Assert.False(Enabled("selectorDownArrow"));
 			Do("press ColorPickerButton", "drag ColorPickerButton 100 100", "release ColorPickerButton");
 
 			Do(Ask, "call MainGarageManager.ConfirmYes");
@@ -97,7 +97,7 @@ namespace Tests
 			Near(new Color(1, 0, 0), PlayerPrefsX.GetColor("010CurrentVinylColor"));
 			Assert.Equal(5000 - 700, PlayerPrefs.GetInt("Cash"));
 			Do("call MainGarageManager.OpenCamouflageVinyls");
-			Assert.False(Host.Find("selectorDownArrow").GetComponent<UIButton>().isEnabled);
+			Assert.False(Enabled("selectorDownArrow"));
 		}
 
 		[Fact]
@@ -107,7 +107,7 @@ namespace Tests
 			Do("call MainGarageManager.OpenVisual", "call MainGarageManager.OpenRims", "tap selectorDownArrow", "tap selectorDownArrow");
 			Assert.Equal("1,200", Label("customizationCostLabel"));
 			Do("call MainGarageManager.LargerRimButton", "call MainGarageManager.LargerRimButton", "call MainGarageManager.LargerRimButton");
-			Assert.False(Host.Find("largerRimButton").GetComponent<UIButton>().isEnabled);
+			Assert.False(Enabled("largerRimButton"));
 
 			Do(Ask, "call MainGarageManager.ConfirmYes");
 			Assert.Equal("030", PlayerPrefs.GetString("010CurrentRimID"));

@@ -100,7 +100,7 @@ namespace Tests
 			Assert.Equal(1, PlayerPrefs.GetInt("Diamond"));
 			Assert.True(Active("rewardAdSuccesParent"));
 			Assert.False(Active("adLoadingParent"));
-			Assert.False(Button("rewardedVideoButton").isEnabled);
+			Assert.False(Enabled("rewardedVideoButton"));
 
 			Do("call MainGarageManager.CloseRewardedAdSucces", "call MainGarageManager.ShowRewardedVideo");
 			Assert.Equal(1, PlayerPrefs.GetInt("Diamond"));

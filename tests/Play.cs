@@ -23,6 +23,8 @@ namespace Tests
 
 		protected static string Label(string name) { return Host.Find(name).GetComponent<UILabel>().text; }
 
+		protected static bool Enabled(string name) { return Host.Find(name).GetComponent<UIButton>().isEnabled; }
+
 		protected static bool Active(string name) { GameObject g = Host.Find(name); return g != null && g.activeInHierarchy; }
 
 		protected static string Scene { get { return SceneManager.GetActiveScene().name; } }
