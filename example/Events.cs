@@ -24,7 +24,7 @@ namespace Example
 			EventStarter("Parkour", "0", new Vector3(100, 0, 0), p => { p.winCash = 1200; p.loseCash = 250; });
 			Course("Events/0/Parkours/0_Parkour", new Vector3(100, 20, 100), 3);
 
-			// Smash-X 0 (placed by the scene): 600 points in 40 s; three point boxes (+300) and an anti box (-300).
+			// Smash-X 0: 600 points in 40 s; three point boxes (+300) and an anti box (-300).
 			EventStarter("StreetShow", "0", new Vector3(150, 0, 0), p => { p.time = 40f; p.requiredPointsToComplete = 600; p.winCash = 900; p.loseCash = 150; });
 			Course("Events/0/StreetShows/0_StreetShow", new Vector3(150, 0, 100), 1, course =>
 			{
@@ -42,13 +42,6 @@ namespace Example
 			CheckpointPrefab("Events/CheckpointCollider");
 			CheckpointPrefab("Events/CheckpointColliderParkour");
 			CheckpointPrefab("Events/DriftCheckpoint");
-		}
-
-		/// <summary>The starters the Freeroam scene holds itself (GamePlayManager places the other kinds): the Smash-X of its saved level.</summary>
-		static void PlaceSceneEvents(GameObject eventsParent)
-		{
-			GameObject streetShow = Resources.Load<GameObject>("Events/EventStarters/" + PlayerPrefs.GetInt("StreetShowLevel0") + "/StreetShow/0");
-			if (streetShow != null) Object.Instantiate(streetShow, eventsParent.transform);
 		}
 
 		/// <summary>

@@ -34,7 +34,6 @@ namespace Example
 			Child<AccelerometerInputSetter>(mc.tiltControllerParent.transform, "AccelerometerInputSetter");
 			BuildWorld(gpm, mc);
 
-			PlaceSceneEvents(gpm.eventsParent);
 			FillPlaceholders();
 			PlaceEventPanels(mc);
 			PanelsOfFreeroam(mc);

@@ -164,6 +164,9 @@ namespace Tests
 			Do("enter PointBox2");
 			Assert.Equal(1, PlayerPrefs.GetInt("StreetShowLevel0"));
 			Assert.Equal(5750, PlayerPrefs.GetInt("Cash"));
+			Restart();
+			DriveToFreeroam();
+			Assert.Null(Host.Find("StreetShow0"));
 		}
 
 		[Fact]

@@ -76,6 +76,17 @@ namespace Tests
 			Do("call MainGarageManager.BackButton", "wait 1");
 			Assert.False(Active("visualParent"));
 			Assert.Equal("GARAGE", Label("mainTitleLabel"));
+			Do("call MainGarageManager.OpenParts", "call MainGarageManager.OpenRims", "call MainGarageManager.BackButton", "wait 1");
+			Assert.Equal("PARTS", Label("mainTitleLabel"));
+			Do("call MainGarageManager.BackButton", "wait 1");
+			Assert.False(Active("partsParent"));
+			Assert.Equal("GARAGE", Label("mainTitleLabel"));
+			Do("call MainGarageManager.OpenUpgrade", "wait 1", "call MainGarageManager.BackButton", "wait 1");
+			Assert.False(Active("upgradeParent"));
+			Assert.True(Active("cameraRotateButton") && Active("selectCarParent"));
+			Assert.Equal("GARAGE", Label("mainTitleLabel"));
+			Do("call MainGarageManager.LookButton", "call MainGarageManager.BackButton", "wait 1");
+			Assert.False(Active("lookMenuParent") || Active("cameraAroundButton"));
 			Do("call MainGarageManager.OpenParts", "wait 1");
 			Assert.True(Active("partsParent"));
 			Do("call MainGarageManager.OpenFirstMenu");

@@ -103,8 +103,11 @@ namespace Tests
 		[Fact]
 		public void G8_RimAndTyreSizeInstalledAreWhatFreeRoamBuilds()
 		{
-			PlayerPrefs.SetInt("Cash", 5000);
-			Do("call MainGarageManager.OpenVisual", "call MainGarageManager.OpenRims", "tap selectorDownArrow", "tap selectorDownArrow");
+			PlayerPrefs.SetInt("Cash", 5400);
+			Do("call MainGarageManager.OpenParts", "call MainGarageManager.OpenRims", "call MainGarageManager.LargerRimButton", Ask, "call MainGarageManager.ConfirmYes");
+			Assert.Equal(5000, PlayerPrefs.GetInt("Cash"));
+			Assert.Equal("030", PlayerPrefs.GetString("010CurrentTireSizeID"));
+			Do("call MainGarageManager.BackButton", "call MainGarageManager.OpenVisual", "call MainGarageManager.OpenRims", "tap selectorDownArrow", "tap selectorDownArrow");
 			Assert.Equal("1,200", Label("customizationCostLabel"));
 			Do("call MainGarageManager.LargerRimButton", "call MainGarageManager.LargerRimButton", "call MainGarageManager.LargerRimButton");
 			Assert.False(Enabled("largerRimButton"));

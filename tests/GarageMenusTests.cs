@@ -90,6 +90,9 @@ namespace Tests
 			Assert.Equal("650,000", Label("cashLabel"));
 			Do("call MainGarageManager.OpenMarket");
 			Assert.Same(market, TheManager.marketParent);
+			DriveToFreeroam();
+			Deliver(IAPManager.removeAds);
+			Assert.False(Host.Find("removeAdsPauseButton").activeSelf);
 		}
 
 		[Fact]

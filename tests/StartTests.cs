@@ -45,9 +45,16 @@ namespace Tests
 			Assert.Null(Object.FindObjectOfType<TSTrafficSpawner>());
 
 			Do("press GasButton", "wait 2");
-			Assert.True(int.Parse(Label("speedLabel")) > 10);
+			int stockSpeed = int.Parse(Label("speedLabel"));
+			Assert.True(stockSpeed > 10);
 			Do("release GasButton", "call MenuController.BackToGarageButton", "wait 3");
 			Assert.Equal("MainGarage", Scene);
+
+			PlayerPrefs.SetInt("010CurrentEngineLevel", 10);
+			PlayerPrefs.SetInt("010CurrentTurboLevel", 10);
+			DriveToFreeroam();
+			Do("press GasButton", "wait 2");
+			Assert.True(int.Parse(Label("speedLabel")) > stockSpeed);
 		}
 	}
 }
