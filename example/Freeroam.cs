@@ -20,12 +20,13 @@ namespace Example
 			new GameObject("StreetLamp").tag = "no";
 			mc.renderedTextureObject = Root<UITexture>("renderedTextureObject").gameObject;
 
+			GameObject pedals = new GameObject("pedalsParent");
+			mc.gasButton = Child<GasButton>(pedals.transform, "GasButton");
+			Child<BrakeButton>(pedals.transform, "BrakeButton");
+			mc.handBrakeButton = Child<HandBrakeButton>(pedals.transform, "HandBrakeButton");
+			Child<NOSButton>(pedals.transform, "NOSButton");
 			GameObject arrows = new GameObject("arrowsControllerParent");
 			mc.arrowsControllerParent = arrows;
-			mc.gasButton = Child<GasButton>(arrows.transform, "GasButton");
-			Child<BrakeButton>(arrows.transform, "BrakeButton");
-			mc.handBrakeButton = Child<HandBrakeButton>(arrows.transform, "HandBrakeButton");
-			Child<NOSButton>(arrows.transform, "NOSButton");
 			mc.rightButton = Child<ArrowsControlButton>(arrows.transform, "RightArrowButton").Set(b => b.right = true);
 			mc.leftButton = Child<ArrowsControlButton>(arrows.transform, "LeftArrowButton").Set(b => b.left = true);
 			mc.steeringControllerParent = new GameObject("steeringControllerParent");

@@ -21,6 +21,7 @@ namespace Example
 			Engine.RegisterScene("SceneLoader", BuildSceneLoader);
 			Engine.RegisterScene("Freeroam", BuildFreeroam);
 			Engine.RegisterScene("TuningShop", BuildTuningShop);
+			Engine.RegisterScene("CarShop", () => { }); // holds none of the game's scripts: blank
 			RegisterAssets();
 			Engine.LoadSceneNow("MainGarage");
 			Engine.Frame();

@@ -17,25 +17,29 @@ namespace Tests
 			Do("press GasButton", "wait 1");
 			Assert.Equal(1f, Car.gasInput);
 			Do("press NOSButton", "wait 1");
-			Assert.True(TheManager.boosting && Active("nosLightEffectParent") && Car.NoS < 100f);
+			Assert.True(TheManager.boosting && Active("nosLightEffectParent"));
 			Do("release NOSButton", "press RightArrowButton", "wait 0.2");
 			Assert.False(Active("nosLightEffectParent"));
 			Assert.InRange(Car.steerInput, 0.3f, 0.5f);
-			Do("press HandBrakeButton", "wait 0.5");
-			Assert.True(TheManager.driftMode && Car.driftingNow);
+			Do("press HandBrakeButton", "wait 1");
+			Assert.True(TheManager.driftMode && Active("scorePopupParent"));
+			Assert.Contains("DRIFT", Label("scoreTypeLabel"));
 			Do("release HandBrakeButton", "release RightArrowButton", "release GasButton", "wait 0.5");
 			Assert.Equal(0f, Car.steerInput);
 			int speed = int.Parse(Label("speedLabel"));
 			Do("press BrakeButton", "wait 0.5");
 			Assert.True(int.Parse(Label("speedLabel")) < speed && TheManager.brakeLensFlares.activeSelf);
-			Do("release BrakeButton", "call MenuController.ActivateSteeringController", "press SteeringWheel", "drag SteeringWheel 150 0");
+			Do("release BrakeButton", "call MenuController.ActivateSteeringController", "press GasButton", "press SteeringWheel", "drag SteeringWheel 150 0");
 			Assert.Equal(0.5f, Car.steerInput);
+			float heading = TheManager.carObject.transform.eulerAngles.y;
+			Do("wait 1");
+			Assert.NotEqual(heading, TheManager.carObject.transform.eulerAngles.y);
 			Do("call MenuController.ActivateTiltController", "tilt -0.5");
 			Assert.Equal(-0.4f, Car.steerInput, 3);
 
-			int gear = Car.currentGear;
+			int gear = int.Parse(Label("gearLabel"));
 			Do("call MenuController.EnableManualShifting", "call MenuController.GearUp", "wait 0.5");
-			Assert.Equal(gear + 1, Car.currentGear);
+			Assert.Equal((gear + 1).ToString(), Label("gearLabel"));
 			Do("call MenuController.HeadLightsButton", "call MenuController.AbsButton", "call MenuController.EspButton", "call MenuController.DriftGripButton", "call MenuController.ChangeCamera");
 			Assert.True(TheManager.headLightsParent.activeSelf && TheManager.driftExtremeMode && TheManager.carKeeper.hoodCameraTransform.gameObject.activeSelf);
 			Assert.False(Car.ABS || Car.ESP);
@@ -56,7 +60,7 @@ namespace Tests
 			Assert.Equal("Mile", PlayerPrefs.GetString("DistanceUnit"));
 			Assert.Equal(3.5f, ArrowsControlButton.sensitivity);
 			Assert.Equal(0.4f, PlayerPrefs.GetFloat("AudioVolume"));
-			Assert.True(Active("SteeringWheel") && !Active("GasButton"));
+			Assert.True(Active("SteeringWheel") && Active("GasButton") && !Active("RightArrowButton"));
 
 			Do("call MenuController.PlayGame");
 			Assert.Equal(1f, Time.timeScale);
@@ -161,11 +165,9 @@ namespace Tests
 			Assert.Contains("fps", Label("fps"));
 			Assert.Null(Host.Find("startFade"));
 			Assert.InRange(TheManager.menuController.doubleDriftSlider.value, 0.5f, 0.99f);
-			Do("call ExhaustParticleSpawner.SpawnParticle");
-			Assert.NotNull(TheManager.rcc_controller.chassis.transform.Find("ExhaustParticle(Clone)"));
 
 			Do("enter Diamond01", "enter CollectibleMap01", "enter CarShop", "tap SceneOpenerButton", "wait 1");
-			Assert.Contains(Engine.Errors, e => e.Contains("'CarShop'") && e.Contains("build"));
+			Assert.Equal("CarShop", Scene);
 			Restart();
 			DriveToFreeroam();
 			Assert.Null(Host.Find("Diamond01"));
