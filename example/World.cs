@@ -81,7 +81,6 @@ namespace Example
 			GameObject info = Pivot(mc.mapChallengeInfoParent, "mapChallengeInfoPivot");
 			mc.mapChallengeNameLabel = Child<UILabel>(info.transform, "mapChallengeNameLabel");
 			mc.mapChallengeBetLabel = Child<UILabel>(info.transform, "mapChallengeBetLabel");
-			mc.mapChallengeIcon = Child<UITexture>(info.transform, "mapChallengeIcon");
 			GameObject shopInfo = new GameObject("tuningShopMapInfo");
 			Pivot(shopInfo, "tuningShopMapInfoPivot");
 			Button<ShopMapInfoButton>(mc.mapPanel.transform, "TuningShopMapButton", b => b.infoParent = shopInfo);

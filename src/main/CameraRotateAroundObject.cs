@@ -9,7 +9,7 @@ public class CameraRotateAroundObject : MonoBehaviour {
 	public bool touched;
 	public bool reset;
 
-	public float speed = 100f;
+	float speed = 100f;
 
 	Quaternion startRotation;
 

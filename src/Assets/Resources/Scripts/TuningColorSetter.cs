@@ -145,10 +145,6 @@ public class TuningColorSetter : MonoBehaviour
 
     static float ThumpValue(float position, float min, float max)
     {
-        if (max <= min)
-        {
-            return 0f;
-        }
         return Mathf.Clamp01((position - min) / (max - min));
     }
 }

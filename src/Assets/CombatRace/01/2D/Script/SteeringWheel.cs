@@ -3,7 +3,7 @@ using UnityEngine;
 public class SteeringWheel : MonoBehaviour {
 
 	public float maxAngle = 300f;
-	public float returnSpeed = 600f;
+	float returnSpeed = 600f;
 
 	float angle;
 	bool pressing;

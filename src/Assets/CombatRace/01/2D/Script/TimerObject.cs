@@ -9,7 +9,7 @@ public class TimerObject : MonoBehaviour {
 
 	void Update()
 	{
-		if (mc == null || mc.eventFinished || timeIsUp)
+		if (mc.eventFinished || timeIsUp)
 			return;
 
 		time -= Time.deltaTime;
@@ -29,7 +29,7 @@ public class TimerObject : MonoBehaviour {
 
 	void OnDisable()
 	{
-		if (timeIsUp && mc != null && mc.timeisupParent != null)
+		if (timeIsUp)
 			mc.timeisupParent.SetActive(false);
 	}
 }
