@@ -9,18 +9,16 @@ using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
-	public enum PurchaseProcessingResult { Complete, Pending }
-	public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+	public enum ProductType { Consumable, NonConsumable }
+	public enum PurchaseProcessingResult { Complete }
+	public enum PurchaseFailureReason { ProductUnavailable, PaymentDeclined }
+	public enum InitializationFailureReason { NoProductsAvailable }
 
 	public class ProductDefinition
 	{
 		public string id { get; private set; }
 		public string storeSpecificId { get; private set; }
-		public ProductType type { get; private set; }
-		public ProductDefinition(string id, string storeSpecificId, ProductType type) { this.id = id; this.storeSpecificId = storeSpecificId; this.type = type; }
-		public ProductDefinition(string id, ProductType type) : this(id, id, type) { }
+		public ProductDefinition(string id, ProductType type) { this.id = id; storeSpecificId = id; }
 	}
 
 	public class Product
@@ -86,7 +84,6 @@ namespace UnityEngine.Purchasing
 		public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) { return new ConfigurationBuilder(); }
 		public ConfigurationBuilder AddProduct(string id, ProductType type)
 		{
-			products.RemoveAll(p => p.id == id);
 			products.Add(new ProductDefinition(id, type));
 			return this;
 		}

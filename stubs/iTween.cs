@@ -9,7 +9,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none, pingPong }
 	public enum EaseType { easeInQuad, easeOutCubic, easeInOutCubic, easeInOutQuad, easeOutExpo }
 
 	string type;

@@ -1,4 +1,4 @@
-// Stand-in for NGUI (UI toolkit): the tweens. UITweener (duration, delay, ResetToBeginning; an
+// Stand-in for NGUI (UI toolkit): the tweens. UITweener (duration, ResetToBeginning; an
 // enabled tween plays once from `from` to `to` over `duration`, then disables itself) and
 // TweenAlpha (the UIWidget/UIPanel alpha), TweenPosition (localPosition), TweenScale (localScale),
 // TweenRotation (local rotation) and TweenColor (the widget colour). As in NGUI, tweens run on
@@ -7,11 +7,9 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public float delay = 0f;
 	public float duration = 1f;
 
 	bool mStarted;
-	float mStartTime;
 	float mFactor;
 
 	void Start() { DoUpdate(); }
@@ -20,14 +18,12 @@ public abstract class UITweener : MonoBehaviour
 
 	void DoUpdate()
 	{
-		float delta = Time.unscaledDeltaTime, time = Time.unscaledTime;
+		float delta = Time.unscaledDeltaTime;
 		if (!mStarted)
 		{
 			delta = 0;
 			mStarted = true;
-			mStartTime = time + delay;
 		}
-		if (time < mStartTime) return;
 		mFactor += duration > 0 ? delta / duration : 1f;
 		if (mFactor >= 1f)
 		{

@@ -14,7 +14,7 @@ using UnityEngine;
 
 public class RCC_CarControllerV3 : MonoBehaviour
 {
-	public enum WheelType { FWD, RWD, AWD }
+	public enum WheelType { RWD, AWD }
 
 	// Inputs (set by the game's drive buttons).
 	public float gasInput, brakeInput, steerInput, handbrakeInput;

@@ -302,7 +302,6 @@ namespace UnityEngine
 		}
 
 		// ---- messages ----
-		internal static MethodInfo FindMethod(Type type, string name) { return FindMethods(type, name).FirstOrDefault(); }
 		static MethodInfo[] FindMethods(Type type, string name)
 		{
 			string key = type.FullName + "::" + name;
@@ -331,17 +330,16 @@ namespace UnityEngine
 			try
 			{
 				object result = m.Invoke(mb, args);
-				if (result is IEnumerator) StartCoroutine(mb, (IEnumerator)result, name);
+				if (result is IEnumerator) StartCoroutine(mb, (IEnumerator)result);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			return true;
 		}
 
 		// ---- coroutines and Invoke ----
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string name)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
 			Coroutine c = new Coroutine(mb, routine);
-			c.methodName = name;
 			if (!mb.gameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
@@ -360,11 +358,6 @@ namespace UnityEngine
 		{
 			invocations.Add(new Invocation { mb = mb, method = method, at = Time.time + time, repeat = repeat });
 		}
-		internal static void CancelInvoke(MonoBehaviour mb, string method)
-		{
-			invocations.RemoveAll(i => i.mb == mb && (method == null || i.method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour mb, string method) { return invocations.Any(i => i.mb == mb && i.method == method); }
 
 		// ---- the frame ----
 		static List<MonoBehaviour> Running()

@@ -10,20 +10,18 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float time, deltaTime, unscaledTime, unscaledDeltaTime, realtimeSinceStartup;
+		public static float time, deltaTime, unscaledTime, unscaledDeltaTime;
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
 		public static int frameCount;
-		public static float timeSinceLevelLoad { get { return time; } }
 		internal static void Advance(float dt)
 		{
 			unscaledDeltaTime = dt;
 			unscaledTime += dt;
-			realtimeSinceStartup = unscaledTime;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
 		}
-		internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0; timeScale = 1; frameCount = 0; }
+		internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0; timeScale = 1; frameCount = 0; }
 	}
 
 	public static class Debug
@@ -39,8 +37,8 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, LinuxPlayer, OSXEditor, OSXPlayer }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum RuntimePlatform { Android, IPhonePlayer, OSXPlayer }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
@@ -65,7 +63,6 @@ namespace UnityEngine
 	public static class AudioListener
 	{
 		public static bool pause;
-		public static float volume = 1f;
 	}
 
 	public static class PlayerPrefs
@@ -104,9 +101,6 @@ namespace UnityEngine
 		public static float GetFloat(string key, float d) { object v; return Values().TryGetValue(key, out v) && v is float ? (float)v : d; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string d) { object v; return Values().TryGetValue(key, out v) && v is string ? (string)v : d; }
-		public static bool HasKey(string key) { return Values().ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Values().Remove(key)) dirty = true; }
-		public static void DeleteAll() { Values().Clear(); dirty = true; }
 		public static void Save() { dirty = true; Flush(); }
 		/// <summary>Every saved value, for the host's `prefs` command.</summary>
 		public static IEnumerable<KeyValuePair<string, object>> All() { return Values().OrderBy(p => p.Key, StringComparer.Ordinal); }
@@ -125,9 +119,7 @@ namespace UnityEngine
 	public static class Resources
 	{
 		public static Object Load(string path) { return Engine.LoadResource(path); }
-		public static Object Load(string path, Type type) { return As(Engine.LoadResource(path), type); }
 		public static T Load<T>(string path) where T : Object { return (T)As(Engine.LoadResource(path), typeof(T)); }
-		public static Object[] LoadAll(string path) { return Engine.LoadAllResources(path).ToArray(); }
 		public static Object[] LoadAll(string path, Type type) { return Engine.LoadAllResources(path).Select(o => As(o, type)).Where(o => o != null).ToArray(); }
 		public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
@@ -139,12 +131,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone = true;
-		public float progress = 1f;
-		public bool allowSceneActivation = true;
-	}
+	public class AsyncOperation : YieldInstruction { }
 }
 
 namespace UnityEngine.SceneManagement
@@ -152,18 +139,16 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name;
-		public int buildIndex;
 	}
 
 	public static class SceneManager
 	{
 		public static void LoadScene(string name) { Engine.LoadScene(name); }
-		public static AsyncOperation LoadSceneAsync(string name) { Engine.LoadScene(name); return new AsyncOperation(); }
 		public static Scene GetActiveScene() { return new Scene { name = Engine.activeScene }; }
 	}
 }
 
 namespace UnityEngine.Rendering
 {
-	public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
+	public enum ShadowCastingMode { Off, On }
 }
