@@ -189,6 +189,8 @@ namespace Example
 			rcc.RearRightWheelCollider = Wheel(root, "RR", new Vector3(0.8f, 0.3f, -1.3f));
 			rcc.RearLeftWheelTransform = Node(root, "RLWheelTransform", new Vector3(-0.8f, 0.3f, -1.3f)).transform;
 			rcc.RearRightWheelTransform = Node(root, "RRWheelTransform", new Vector3(0.8f, 0.3f, -1.3f)).transform;
+			Node(rcc.RearLeftWheelTransform.gameObject, "RLWheelModel", Vector3.zero);
+			Node(rcc.RearRightWheelTransform.gameObject, "RRWheelModel", Vector3.zero);
 			Node(root, "c", new Vector3(0, 1, 0));
 
 			CarKeeper keeper = root.AddComponent<CarKeeper>();

@@ -117,7 +117,13 @@ namespace Tests
 			Assert.Null(Object.FindObjectOfType<SpeedBooster>());
 			Assert.Equal(50f, TheManager.carObject.transform.position.z);
 
+			WheelCollider rearLeft = Car.RearLeftWheelCollider.wheelCollider;
+			float forward = rearLeft.forwardFriction.stiffness, sideways = rearLeft.sidewaysFriction.stiffness;
+			Do("call MenuController.BurnedTires");
+			Assert.False(TheManager.tires[2].activeSelf);
 			Do("enter DetailArea", "enter LockedMapPort", "enter CityBorder", "enter RepairStation", "enter TireStation");
+			Assert.True(TheManager.tires[2].activeSelf && TheManager.tires[3].activeSelf);
+			Assert.Equal(new[] { forward, sideways }, new[] { rearLeft.forwardFriction.stiffness, rearLeft.sidewaysFriction.stiffness });
 			Assert.True(Active("Details") && Active("lockedMapParent"));
 			Assert.Equal("PORT", Label("lockedMapTitle"));
 			Assert.False(TheManager.menuController.gpm.cityParent.activeSelf || Active("RepairStation") || Active("TireStation"));

@@ -107,9 +107,11 @@ namespace Tests
 			Do("call MainGarageManager.OpenParts", "call MainGarageManager.OpenRims", "call MainGarageManager.LargerRimButton", Ask, "call MainGarageManager.ConfirmYes");
 			Assert.Equal(5000, PlayerPrefs.GetInt("Cash"));
 			Assert.Equal("030", PlayerPrefs.GetString("010CurrentTireSizeID"));
+			Do("call MainGarageManager.OpenRims", "call MainGarageManager.BackButton");
+			Assert.Equal("030", TheManager.currentTireSizeID);
 			Do("call MainGarageManager.BackButton", "call MainGarageManager.OpenVisual", "call MainGarageManager.OpenRims", "tap selectorDownArrow", "tap selectorDownArrow");
 			Assert.Equal("1,200", Label("customizationCostLabel"));
-			Do("call MainGarageManager.LargerRimButton", "call MainGarageManager.LargerRimButton", "call MainGarageManager.LargerRimButton");
+			Do("call MainGarageManager.LargerRimButton", "call MainGarageManager.LargerRimButton");
 			Assert.False(Enabled("largerRimButton"));
 
 			Do(Ask, "call MainGarageManager.ConfirmYes");

@@ -27,8 +27,9 @@ namespace Tests
 		[Fact]
 		public void G11_SettingsAreSavedAndTheNextFreeroamUsesThem()
 		{
-			Do("call MainGarageManager.OpenSettings");
+			Do("call MainGarageManager.OpenSettings", "wait 0.1");
 			Assert.True(Active("settingsParent"));
+			Texture frozen = Host.Find("renderedTextureObject").GetComponent<UITexture>().mainTexture;
 			Do("call MainGarageManager.UseMile", "call MainGarageManager.ActivateTiltController", "call MainGarageManager.HighGraphics",
 				"slide audioVolumeSlider 0.4", "call MainGarageManager.SetAudioVolume",
 				"slide cameraViewDistanceSlider 0.8", "call MainGarageManager.SetCameraViewDistance");
@@ -41,8 +42,9 @@ namespace Tests
 			Assert.Equal(2, PlayerPrefs.GetInt("CurrentGraphicsLevel"));
 			Assert.Equal(0.4f, PlayerPrefs.GetFloat("AudioVolume"), 3);
 			Assert.Equal(1.1f, PlayerPrefs.GetFloat("CarViewDistanceMultiplier"), 3);
-			Do("call MainGarageManager.BackButton");
+			Do("call MainGarageManager.BackButton", "call MainGarageManager.OpenSettings", "wait 0.1", "call MainGarageManager.BackButton");
 			Assert.False(Active("settingsParent"));
+			Assert.True(frozen == null);
 
 			DriveToFreeroam();
 			Assert.True(Active("tiltControllerParent"));

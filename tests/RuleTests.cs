@@ -28,6 +28,10 @@ namespace Tests
 			Assert.Equal("NOVICE", TheManager.currentLeague(5));
 			Assert.Equal("ROOKIE", TheManager.currentLeague(199));
 			Assert.Equal("LEGEND", TheManager.currentLeague(99999));
+			PlayerPrefs.SetInt("Cup", 200);
+			Assert.Equal(300, TheManager.cupDifference());
+			PlayerPrefs.SetInt("Cup", 99999);
+			Assert.Equal(0, TheManager.cupDifference());
 		}
 
 		[Fact]

@@ -58,12 +58,6 @@ public class TuningColorSetter : MonoBehaviour
             case "metallicSingle":
                 materialToSet.color = colorToSet;
                 break;
-            case "vinyl":
-                color.a = transparency;
-                TheManager.carMainMaterial.SetColor("_OverlayColor", color.ToColor());
-                TheManager.hoodMat.SetColor("_OverlayColor", color.ToColor());
-                TheManager.roofMat.SetColor("_OverlayColor", color.ToColor());
-                break;
         }
 
         ApplyFinish();
@@ -106,6 +100,12 @@ public class TuningColorSetter : MonoBehaviour
                 color.a = transparency;
                 TheManager.windowMat.color = color.ToColor();
                 TheManager.sideBackWindowMat.color = color.ToColor();
+                break;
+            case "vinyl":
+                color.a = transparency;
+                TheManager.carMainMaterial.SetColor("_OverlayColor", color.ToColor());
+                TheManager.hoodMat.SetColor("_OverlayColor", color.ToColor());
+                TheManager.roofMat.SetColor("_OverlayColor", color.ToColor());
                 break;
         }
 
