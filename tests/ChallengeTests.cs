@@ -19,7 +19,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void P6_SpeedCameraPaysAtTheRequiredSpeedPlacesTheNextLevelAndPromotesToTheLeagueReachedTooSlowPaysNothing()
+		public void SpeedCameraPaysAtTheRequiredSpeedPlacesTheNextLevelAndPromotesToTheLeagueReachedTooSlowPaysNothing()
 		{
 			PlayerPrefs.SetInt("Cup", 5);
 			DriveToFreeroam();
@@ -43,7 +43,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void P7_TimeTrialTakesTheEntryCountsDownTimesCheckpointsAndPaysOnFinish()
+		public void TimeTrialTakesTheEntryCountsDownTimesCheckpointsAndPaysOnFinish()
 		{
 			PlayerPrefs.SetInt("Cash", 5000);
 			DriveToFreeroam();

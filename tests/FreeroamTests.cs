@@ -11,7 +11,7 @@ namespace Tests
 		static RCC_CarControllerV3 Car { get { return TheManager.rcc_controller; } }
 
 		[Fact]
-		public void P2_DriveButtonsWheelAndTiltSetTheCarsInputsAndNosBoostsWithItsLight()
+		public void DriveButtonsWheelAndTiltSetTheCarsInputsAndNosBoostsWithItsLight()
 		{
 			DriveToFreeroam();
 			Do("press GasButton", "wait 1");
@@ -46,7 +46,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void P3_PauseStopsTimeSavesDistancesInTheChosenUnitAndItsSettingsApply()
+		public void PauseStopsTimeSavesDistancesInTheChosenUnitAndItsSettingsApply()
 		{
 			DriveToFreeroam();
 			Do("press GasButton", "wait 3", "call MenuController.PauseGame");
@@ -74,7 +74,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void P4_AThrownCarScoresAJumpAndADriftCountsMetresIntoTheDriftDistance()
+		public void AThrownCarScoresAJumpAndADriftCountsMetresIntoTheDriftDistance()
 		{
 			DriveToFreeroam();
 			Do("press GasButton", "wait 2", "enter Tnt", "wait 0.5");
@@ -96,7 +96,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void P5_PickupsPayAndSaveAndTheWorldsTriggersDoWhatTheyName()
+		public void PickupsPayAndSaveAndTheWorldsTriggersDoWhatTheyName()
 		{
 			DriveToFreeroam();
 			Do("enter Cash0", "enter Diamond01", "enter CollectibleMap01", "wait 0.1");
@@ -137,7 +137,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void P8_MarketRewardedVideoAndRemoveAdsFromThePause()
+		public void MarketRewardedVideoAndRemoveAdsFromThePause()
 		{
 			DriveToFreeroam();
 			Do("call MenuController.PauseGame", "tap removeAdsPauseButton", "call MenuController.OpenMarket");
@@ -152,7 +152,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void P9_SceneHelpersRunAndCollectedThingsStayGone()
+		public void SceneHelpersRunAndCollectedThingsStayGone()
 		{
 			DriveToFreeroam();
 			Vector3 platform = Host.Find("Platform").transform.position;

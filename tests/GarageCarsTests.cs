@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The garage's cars, upgrades and maps (G2, G3, G4, G5, G10).</summary>
+	/// <summary>The garage's cars, upgrades and maps.</summary>
 	public class GarageCarsTests : Play
 	{
 		static float BarScale(string name) { return Host.Find(name).transform.localScale.x; }
@@ -17,7 +17,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void G2_ArrowsStepThroughTheCarsShowingPricesAndTheLockedPanelAndStopAtTheEnds()
+		public void ArrowsStepThroughTheCarsShowingPricesAndTheLockedPanelAndStopAtTheEnds()
 		{
 			Assert.False(Enabled("leftArrowCars"));
 			Assert.False(Active("carLockedParent"));
@@ -35,7 +35,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void G3_BuyingTakesCashOrDiamondsOwnsTheCarMakesItCurrentAndNoCloses()
+		public void BuyingTakesCashOrDiamondsOwnsTheCarMakesItCurrentAndNoCloses()
 		{
 			PlayerPrefs.SetInt("Cash", 35000);
 			PlayerPrefs.SetInt("Diamond", 50);
@@ -61,7 +61,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void G4_SelectMakesTheShownOwnedCarCurrentAndTheMenusSwitch()
+		public void SelectMakesTheShownOwnedCarCurrentAndTheMenusSwitch()
 		{
 			BuyCar020(30000);
 			Do("tap leftArrowCars", "call MainGarageManager.SelectCarButton");
@@ -94,7 +94,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void G5_UpgradesTakeTheirPriceSaveTheLevelAndMoveLabelsCirclesAndBars()
+		public void UpgradesTakeTheirPriceSaveTheLevelAndMoveLabelsCirclesAndBars()
 		{
 			BuyCar020(40000);
 			Assert.Equal((2600f - 1800) / 4500, BarScale("torqueBarPivot"), 4);
@@ -141,7 +141,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void G10_MapMenuStepsUnlocksAndSelectsTheCentredMapThenLoadsIt()
+		public void MapMenuStepsUnlocksAndSelectsTheCentredMapThenLoadsIt()
 		{
 			PlayerPrefs.SetInt("Cash", 25000);
 			Do("call MainGarageManager.OpenMapsButton", "wait 1");

@@ -25,7 +25,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void G6_PaintPickedWithThePickerShowsAtOnceAndInstallingPaysAndSavesIt()
+		public void PaintPickedWithThePickerShowsAtOnceAndInstallingPaysAndSavesIt()
 		{
 			PlayerPrefs.SetInt("Cash", 5000);
 			PickBodyColour(-20, 100);
@@ -81,7 +81,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void G7_VinylSelectorStepsThroughTheTexturesAndInstallSavesTypeNameAndColour()
+		public void VinylSelectorStepsThroughTheTexturesAndInstallSavesTypeNameAndColour()
 		{
 			PlayerPrefs.SetInt("Cash", 5000);
 			Do("call MainGarageManager.OpenVisual", "call MainGarageManager.OpenVinyls", "call MainGarageManager.OpenCamouflageVinyls");
@@ -101,7 +101,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void G8_RimAndTyreSizeInstalledAreWhatFreeRoamBuilds()
+		public void RimAndTyreSizeInstalledAreWhatFreeRoamBuilds()
 		{
 			PlayerPrefs.SetInt("Cash", 5400);
 			Do("call MainGarageManager.OpenParts", "call MainGarageManager.OpenRims", "call MainGarageManager.LargerRimButton", Ask, "call MainGarageManager.ConfirmYes");
@@ -123,7 +123,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void G9_StanceSlidersMoveTheWheelsAndInstallSavesCamberAndHeight()
+		public void StanceSlidersMoveTheWheelsAndInstallSavesCamberAndHeight()
 		{
 			PlayerPrefs.SetInt("Cash", 5000);
 			Do("call MainGarageManager.OpenVisual", "call MainGarageManager.OpenTuningStance",
@@ -138,7 +138,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void G15_DraggingTheCameraRotateButtonTurnsThePivotAndBackResetsIt()
+		public void DraggingTheCameraRotateButtonTurnsThePivotAndBackResetsIt()
 		{
 			Do("call MainGarageManager.LookButton");
 			Assert.True(Active("lookMenuParent"));

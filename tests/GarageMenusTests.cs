@@ -25,7 +25,7 @@ namespace Tests
 		static void Deliver(string productId) { TheManager.iapManager.ProcessPurchase(new PurchaseEventArgs(new Product(productId, ProductType.Consumable))); }
 
 		[Fact]
-		public void G11_SettingsAreSavedAndTheNextFreeroamUsesThem()
+		public void SettingsAreSavedAndTheNextFreeroamUsesThem()
 		{
 			Do("call MainGarageManager.OpenSettings", "wait 0.1");
 			Assert.True(Active("settingsParent"));
@@ -54,7 +54,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void G12_MarketExchangesDiamondsBillingGoesUnpaidAndOnlyADeliveredPurchaseCredits()
+		public void MarketExchangesDiamondsBillingGoesUnpaidAndOnlyADeliveredPurchaseCredits()
 		{
 			PlayerPrefs.SetInt("Diamond", 15);
 			Do("call MainGarageManager.OpenMarket");
@@ -98,7 +98,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void G13_RewardedVideoGivesADiamondOnlyWhenTheTimerHasFilled()
+		public void RewardedVideoGivesADiamondOnlyWhenTheTimerHasFilled()
 		{
 			RewardedAdTimer.value = 1f; // the timer lives for the whole run: start from a filled one, as the first garage does
 			Do("call MainGarageManager.ShowRewardedVideo");
@@ -112,7 +112,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void G14_SocialAndReviewAsksOpenTheirAddressesAndMoveThroughTheWindows()
+		public void SocialAndReviewAsksOpenTheirAddressesAndMoveThroughTheWindows()
 		{
 			string printed = Printed(() => Do("call MainGarageManager.OpenStore", "call MainGarageManager.OpenFacebook",
 				"call MainGarageManager.OpenTwitter", "call MainGarageManager.OpenPrivacyPolicy"));
@@ -139,7 +139,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void G16_ExitAsksThenBothQuitButtonsEndTheRun()
+		public void ExitAsksThenBothQuitButtonsEndTheRun()
 		{
 			Do("call MainGarageManager.ExitGameButton");
 			Assert.True(Active("exitGameConfirmation"));
@@ -151,7 +151,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void G17_DeniedStoragePermissionShowsTheWindowsAndCountsThenGrantedReloadsTheGarage()
+		public void DeniedStoragePermissionShowsTheWindowsAndCountsThenGrantedReloadsTheGarage()
 		{
 			AndroidPermissionsManager.granted.Clear();
 			try

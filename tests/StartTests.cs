@@ -6,7 +6,7 @@ namespace Tests
 	public class StartTests : Play
 	{
 		[Fact]
-		public void G1_FirstStartGivesStockCarAndDefaultsAndASecondStartKeepsThem()
+		public void FirstStartGivesStockCarAndDefaultsAndASecondStartKeepsThem()
 		{
 			Assert.Equal(1, PlayerPrefs.GetInt("010"));
 			Assert.Equal("010", PlayerPrefs.GetString("CurrentCarID"));
@@ -25,7 +25,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void G18_DriveInTrafficModeLoadsFreeroamThroughTheSceneLoaderWithTraffic()
+		public void DriveInTrafficModeLoadsFreeroamThroughTheSceneLoaderWithTraffic()
 		{
 			Do("call MainGarageManager.DriveButton");
 			Assert.True(Active("driveParent"));
@@ -37,7 +37,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void P1_FreeroamBuildsTheCurrentCarThatDrivesAndReturnsToTheGarage()
+		public void FreeroamBuildsTheCurrentCarThatDrivesAndReturnsToTheGarage()
 		{
 			PlayerPrefs.SetString("010CurrentRimID", "020");
 			DriveToFreeroam();
