@@ -50,9 +50,9 @@ namespace Example
 		}
 
 		/// <summary>A trigger: an object with that tag and a trigger collider.</summary>
-		static GameObject Trigger(GameObject world, string name, string tag, Vector3 at)
+		static GameObject Trigger(GameObject parent, string name, string tag, Vector3 at)
 		{
-			GameObject g = Node(world, name, at);
+			GameObject g = Node(parent, name, at);
 			g.tag = tag;
 			g.AddComponent<BoxCollider>().isTrigger = true;
 			return g;
@@ -73,9 +73,8 @@ namespace Example
 
 			foreach (object[] car in carList)
 			{
-				object[] c = car;
-				string id = (string)c[0];
-				Prefab("CarPrefabs/" + id + "_Car", root => BuildCar(root, c));
+				string id = (string)car[0];
+				Prefab("CarPrefabs/" + id + "_Car", root => BuildCar(root, car));
 				Prefab("CarPartsSimple/" + id + "_PartsSimple", BuildPartsSimple);
 				Prefab("CarShadows/" + id, null);
 				BlankMaterial("BrakeLightMaterials/" + id);

@@ -198,7 +198,7 @@ namespace UnityEngine
 			if (source == null)
 			{
 				Object plain = (Object)shallowCopy.Invoke(original, null);
-				idField.SetValue(plain, (int)idField.GetValue(new Object()));
+				idField.SetValue(plain, idField.GetValue(new Object()));
 				plain.name = original.name + "(Clone)";
 				return plain;
 			}
@@ -235,7 +235,7 @@ namespace UnityEngine
 			{
 				if (c is Transform || c.destroyed) continue;
 				Component cc = (Component)shallowCopy.Invoke(c, null);
-				idField.SetValue(cc, (int)idField.GetValue(new Object()));
+				idField.SetValue(cc, idField.GetValue(new Object()));
 				cc.go = copy;
 				MonoBehaviour mb = cc as MonoBehaviour;
 				if (mb != null) { mb.awoken = false; mb.started = false; mb.onEnabled = false; }
